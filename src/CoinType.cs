@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Currency kinds; the order sets each member's value.
+/// </summary>
+public enum CoinType
+{
+    PanTao,
+    Coin,
+    RMB
+}
