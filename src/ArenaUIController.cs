@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 
 using Com.MelteZa.XiYou.Common;
+using Common;
 
 public class ArenaUIController : MonoBehaviour {
 	

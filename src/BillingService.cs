@@ -11,9 +11,8 @@ public class BillingService{
 	public static string Billing(String index, String gameObjName, String callbackMethod)
 	{
 		DateTime timestamp=DateTime.Now;
-		// The id is a timestamp down to milliseconds plus the last character of the device id. The
-		// "hh" format is 12-hour, so morning and evening times can match.
-		string order = timestamp.ToString("yyMMddhhmmssfff") + SystemInfo.deviceUniqueIdentifier.Substring(SystemInfo.deviceUniqueIdentifier.Length - 1);
+		// The id is a timestamp down to milliseconds plus the last character of the device id.
+		string order = timestamp.ToString("yyMMddHHmmssfff") + SystemInfo.deviceUniqueIdentifier.Substring(SystemInfo.deviceUniqueIdentifier.Length - 1);
 		Debug.Log ("xiyou billing:" + order);
 		if(!CmBillingAndroid.Instance.GetActivateFlag(index)){
 			CmBillingAndroid.Instance.DoBilling(true, true, index, order, gameObjName, callbackMethod);

@@ -19,7 +19,7 @@ public class ChangeBehaviour : RunnerBehaviour
         base.Start();
     }
 
-    protected override void Attack()
+    protected void Attack()
     {
         
         AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);

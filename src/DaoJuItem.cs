@@ -226,7 +226,7 @@ public class DaoJuItem : MonoBehaviour {
     {
         if (level >= MaxLevel)
         {
-            DataLogic.CompleteAchievement(Common.TASK_TYPE.UPGRADE_PROP);
+            DataLogic.CompleteAchievement(Common.TASK_TYPE.UPGRADE_PROP, true);
         }
     }
 

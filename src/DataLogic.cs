@@ -169,7 +169,7 @@ public class DataLogic
             int preValue = dataReadWrite.GetTaskCompletionNum(GlobalConstant.G_Achievement_ID[i]);
             int taskId = GlobalConstant.G_Achievement_ID[i];
             //跑图任务
-            if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.MARATHON)
+            if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.RUN_DISTANCE)
             {
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                 {
@@ -182,7 +182,7 @@ public class DataLogic
                 saveAchievementTask(preValue, taskId, i, true);
             }
             //击杀类任务
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.KILL)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.KILL_MONSTER_TOTAL)
             {
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                 {
@@ -195,7 +195,7 @@ public class DataLogic
                 saveAchievementTask(preValue, taskId, i, true);
             }
             //收集任务
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.COLLCTION)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.COLLECT_PEACH)
             {
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                 {
@@ -208,7 +208,7 @@ public class DataLogic
                 saveAchievementTask(preValue, taskId, i, true);
             }
             //道具使用任务
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.ITEM_USED)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.USE_PROP)
             {
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                 {
@@ -221,7 +221,7 @@ public class DataLogic
                 saveAchievementTask(preValue, taskId, i, true);
             }
             //提升至人间任务
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.UPGRADE)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.RUN_TOTAL)
             {
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                 {
@@ -230,9 +230,9 @@ public class DataLogic
                 saveAchievementTask(preValue, taskId, i, true);
             }
             //问鼎西天任务
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.DINGXITIAN)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.RUN_TOTAL_STAGE)
             {
-                if (GlobalConstant.G_Achievement_Task[1][i] == (int)Common.ROLE_TYPE.HouZi)
+                if (GlobalConstant.G_Achievement_Task[1][i] == (int)Common.ROLE_TYPE.ROLE_HOUZI)
                 {
                     if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)
                     {
@@ -241,7 +241,7 @@ public class DataLogic
                     saveAchievementTask(preValue, taskId, i, true);
                 }
             }
-            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.KILL_MONSTER)
+            else if (GlobalConstant.G_Achievement_Task[0][i] == (int)Common.TASK_TYPE.KILL_MONSTER_PER_TYPE)
             {
 
                 if (GlobalConstant.G_Achievement_Task[2][i] == (int)Common.ADD_TYPE.ADD_BY_SELF)

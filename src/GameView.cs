@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Com.MelteZa.XiYou.Common;
+using Common;
 
 public class GameView : MonoBehaviour {
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Com.MelteZa.XiYou.Common;
+using Common;
 
 public class GameViewProp : MonoBehaviour {
 

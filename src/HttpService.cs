@@ -13,7 +13,7 @@ public class HttpService : MonoBehaviour
     private PassTaskCtrl passTaskCtrl;
     private AchievementItem achievementItem;
     public static float timeout = 3f;
-    private static string hostUrl = "http://game-server.example:8080/kupaoserver";
+    private static string hostUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://game-server.example:8080/kupaoserver";
     private static string serverUrl = hostUrl + "/services/game";
     private static string newVersionUrl = hostUrl + "/downloadservlet?filename=";
 

@@ -193,4 +193,9 @@ namespace Common
         AWARD_JINBI = 2,
         AWARD_ROLE = 3
     }
+
+    public enum ADD_TYPE
+    {
+        ADD_BY_SELF = 2
+    }
 }
