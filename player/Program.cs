@@ -48,13 +48,30 @@ public static class Player
 		return go;
 	}
 
+	/// <summary>An object path that may hold spaces ("UI Root/X"), followed by at least `args` words.</summary>
+	static GameObject Object(string rest, int args, out string[] after)
+	{
+		string[] words = rest.Split(' ');
+		for (int k = words.Length - args; k >= 1; k--)
+		{
+			GameObject go = Host.FindAny(string.Join(" ", words, 0, k));
+			if (go == null) continue;
+			after = new string[words.Length - k];
+			Array.Copy(words, k, after, 0, after.Length);
+			return go;
+		}
+		after = null;
+		Console.WriteLine(words.Length > args ? "error: no object at '" + rest + "'" : "error: too few words in '" + rest + "'");
+		return null;
+	}
+
 	/// <summary>Runs one typed command; false on quit.</summary>
 	public static bool Command(string line)
 	{
 		if (line.Length == 0 || line.StartsWith("#")) return true;
 		string[] w = line.Split(new[] { ' ' }, 2);
 		string rest = w.Length > 1 ? w[1].Trim() : "";
-		string[] a = rest.Split(' ');
+		string[] a;
 		GameObject go;
 		try
 		{
@@ -75,11 +92,10 @@ public static class Player
 				if ((go = Object(rest)) != null && !UICamera.Press(go)) Console.WriteLine("error: '" + rest + "' cannot be pressed now");
 				break;
 			case "send":
-				if (a.Length < 2) { Console.WriteLine("error: send PATH METHOD [ARG]"); break; }
-				if ((go = Object(a[0])) != null)
+				if ((go = Object(rest, 1, out a)) != null)
 				{
-					if (a.Length > 2) go.SendMessage(a[1], a[2]);
-					else go.SendMessage(a[1]);
+					if (a.Length > 1) go.SendMessage(a[0], string.Join(" ", a, 1, a.Length - 1));
+					else go.SendMessage(a[0]);
 				}
 				break;
 			case "key":
@@ -90,22 +106,19 @@ public static class Player
 				Input.Swipe(d);
 				break;
 			case "trigger":
-				if (a.Length < 2) { Console.WriteLine("error: trigger PATH TAG [NAME]"); break; }
-				if ((go = Object(a[0])) != null)
+				if ((go = Object(rest, 1, out a)) != null)
 				{
-					GameObject other = new GameObject(a.Length > 2 ? a[2] : a[1]);
-					other.tag = a[1];
+					GameObject other = new GameObject(a.Length > 1 ? a[1] : a[0]);
+					other.tag = a[0];
 					other.transform.position = go.transform.position;
 					go.SendMessage("OnTriggerEnter", other.AddComponent<BoxCollider>());
 				}
 				break;
 			case "event":
-				if (a.Length < 2) { Console.WriteLine("error: event PATH NAME"); break; }
-				if ((go = Object(a[0])) != null) go.SendMessage(a[1]);
+				if ((go = Object(rest, 1, out a)) != null) go.SendMessage(a[0]);
 				break;
 			case "state":
-				if (a.Length < 2) { Console.WriteLine("error: state PATH STATE"); break; }
-				if ((go = Object(a[0])) != null) go.GetComponent<Animator>().SetState(a[1], a.Length > 2 ? string.Join(" ", a, 2, a.Length - 2) : null);
+				if ((go = Object(rest, 1, out a)) != null) go.GetComponent<Animator>().SetState(a[0], a.Length > 1 ? string.Join(" ", a, 1, a.Length - 1) : null);
 				break;
 			case "text":
 				if ((go = Object(rest)) != null) Console.WriteLine(go.GetComponent<UILabel>().text);

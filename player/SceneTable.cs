@@ -8,7 +8,7 @@ using UnityEngine;
 /// order their paths first appear, which is also the order their Starts run in. Objects the code only reaches through
 /// GameObject.Find / Transform.Find and never asks a game script of are left out unless their being there matters
 /// (active state, a child count, a receiver of a message, an inspector field); the engine makes those blank on demand.
-/// Why each placement: see the comment at each entry (file:line of the code that implies it).
+/// Why each placement: see the comment at each entry (the code that implies it).
 /// </summary>
 static class SceneTable
 {
@@ -18,6 +18,10 @@ static class SceneTable
 		Host.Scenes["GameUI"] = GameUI().ToArray();
 		Host.Scenes["Stage_1"] = Stage1().ToArray();
 		Prefabs();
+		// Objects the code makes and names itself, then looks for by name (the hero's shield, worn props, cards).
+		Host.MadeByCode.Add("shield");
+		for (int i = 0; i < 10; i++) Host.MadeByCode.Add(RunnerBehaviour.propPrefix + i);
+		foreach (string card in Enum.GetNames(typeof(Common.CARD_TYPE))) Host.MadeByCode.Add(card);
 	}
 
 	// ---- helpers ----
@@ -36,11 +40,11 @@ static class SceneTable
 	static Action<GameObject> Text(string text) { return go => go.GetComponent<UILabel>().text = text; }
 
 	// The singletons every scene reads from its first Awake/Start on: DataReadWrite (RunnerBehaviour.Awake,
-	// ArenaUIController.Awake, every panel's Start), HttpService (Loading.Start; keeps itself with DontDestroyOnLoad
-	// and a later copy destroys its own object, HttpService.cs:28-38, so it can sit in every scene and a scene started
-	// directly still has one), AudioManager (its duplicate check, AudioManager.cs:22-33, has no DontDestroyOnLoad, so
-	// each scene brings its own; GameTipMngr.cs:131 tests it against null). The object name "DataReadWrite" is from
-	// GameUIMngr.cs:157 (its AudioSource is the menu music).
+	// ArenaUIController.Awake, every panel's Start), HttpService (Loading.Start; it keeps itself with DontDestroyOnLoad
+	// and a later copy destroys its own object (HttpService.Awake), so it can sit in every scene and a scene started
+	// directly still has one), AudioManager (its duplicate check in Awake has no DontDestroyOnLoad, so each scene brings
+	// its own; GameTipMngr.OnBtnClick tests it against null). The object name "DataReadWrite" is from GameUIMngr.Start
+	// (its AudioSource is the menu music).
 	static IEnumerable<SceneEntry> Singletons()
 	{
 		yield return E("DataReadWrite", typeof(DataReadWrite));
@@ -52,19 +56,19 @@ static class SceneTable
 	static List<SceneEntry> Loading()
 	{
 		List<SceneEntry> s = new List<SceneEntry>(Singletons());
-		// Loading.Start finds "LoadingBar" (UISlider) and later hides "LogoBg" (Loading.cs:38,96).
+		// Loading.Start finds "LoadingBar" (UISlider); LoadingScene later hides "LogoBg".
 		s.Add(E("LoadUI", typeof(Loading)));
 		s.Add(E("LoadUI/LoadingBar"));
 		s.Add(E("LoadUI/LogoBg"));
-		// HttpService.cs:408-410: on a new version it activates LoadUI/GameTipPanel and at once calls
-		// GameTipMngr.GetSingleton().ShowTip: the panel is hidden in the scene and carries GameTipMngr, whose Awake (run by
-		// that activation) finds the now active "TipBg" (GameTipMngr.cs:69-74) and sets the singleton.
+		// HttpService.ReceivePostResponse (VERSION_CHECK): on a new version it activates LoadUI/GameTipPanel and at once
+		// calls GameTipMngr.GetSingleton().ShowTip: the panel is hidden in the scene and carries GameTipMngr, whose Awake
+		// (run by that activation) finds the now active "TipBg" and sets the singleton.
 		s.Add(Off("LoadUI/GameTipPanel", typeof(GameTipMngr)));
 		s.AddRange(TipBg("LoadUI/GameTipPanel/TipBg"));
 		return s;
 	}
 
-	/// <summary>The shared notice panel: GameTipMngr finds "TipBg" and its children YesBtn, CancelBtn, Words (GameTipMngr.cs:69-74,88).</summary>
+	/// <summary>The shared notice panel: GameTipMngr finds "TipBg" and its children YesBtn, CancelBtn, Words (Awake, ShowTip).</summary>
 	static IEnumerable<SceneEntry> TipBg(string path)
 	{
 		yield return E(path);
@@ -83,12 +87,12 @@ static class SceneTable
 	{
 		List<SceneEntry> s = new List<SceneEntry>(Singletons());
 
-		// GameUIMngr on "UI Root": Awake takes UI Root's own children Ui_Rank_Interface / Ui_Mail_Interface through
-		// this.transform (GameUIMngr.cs:141-142) and "UI Root" is its UIRoot (:116). Its Start/Init must run before
-		// the panels' Starts (it loads the localization they read), so UI Root is made first.
-		// The GameView* helpers live beside it: GameViewMail/Rank/Message start coroutines for the mail, rank and
-		// message tips (MailUIController.cs:207,423; RankUIController.cs:197; DataLogic.cs:274); GameViewGuess and
-		// GameViewProp load their UIs under "UI Root/Anchor" (GameViewGuess.cs:20, GameViewProp.cs:13).
+		// GameUIMngr on "UI Root": its Awake takes UI Root's own children Ui_Rank_Interface / Ui_Mail_Interface through
+		// this.transform and finds "UI Root" as its UIRoot. Its Start (SetLanguage in Init) must run before the panels'
+		// Starts read the localization, so UI Root is made first.
+		// The GameView* helpers live beside it: GameViewMail/Rank/Message host the coroutines of the mail, rank and
+		// message tips (MailUIController, RankUIController, DataLogic.Display*TaskTip); GameViewGuess and GameViewProp
+		// load their UIs under "UI Root/Anchor" in their Start.
 		s.Add(E(Root, typeof(GameUIMngr), typeof(GameViewMessage), typeof(GameViewMail), typeof(GameViewRank),
 			typeof(GameViewGuess), typeof(GameViewProp)));
 		s.Add(E(Root + "/Anchor"));
@@ -97,27 +101,29 @@ static class SceneTable
 		s.Add(E(Root + "/GameTipPanel", typeof(GameTipMngr)));
 		s.AddRange(TipBg(Root + "/GameTipPanel/TipBg"));
 
-		// RoleChange on "RoleList" (GameUIMngr.cs:190,275 GetComponent<RoleChange>); its children are the four menu
-		// models it finds by name, each with a "Role" child (RoleChange.cs:12-18); their count bounds ChangeRoleDown.
+		// RoleChange on "RoleList" (GameUIMngr.Init/ChangeRoleIndex: mRoleList.GetComponent<RoleChange>()); its children
+		// are the four menu models RoleChange.Awake finds by name, each with a "Role" child; their count bounds
+		// GameUIMngr.ChangeRoleDown.
 		s.Add(E("RoleList", typeof(RoleChange)));
 		foreach (string model in new[] { "Monkey", "baigujing", "longnv", "change" })
 			s.Add(E("RoleList/" + model + "/Role"));
 
 		// The main menu. Store_Btn and the money tips stay out of the MainUI_* groups that ShowPanel hides, since the
-		// code shows/hides Store_Btn on its own (GameUIMngr.cs:363,369,...).
+		// code shows/hides Store_Btn on its own (ShowStorePanel, ShowFriendPanelCallBack, ...).
 		s.Add(E(Root + "/MoneyTipL/Score"));
 		s.Add(E(Root + "/MoneyTipR/Score"));
 		// Inspector-wired buttons whose target the code names: Store_Btn opens the store; GameStart_Btn runs
-		// GameUIMngr.GameStart ("防止快速双击", :612-619, and the comment at :593), besides the listener the code adds.
+		// GameUIMngr.GameStart ("防止快速双击闪退", and OnMouseClick's note that the start button's NextStage loads the
+		// run), besides the listener GameUIMngr.Awake adds.
 		s.Add(E(Root + "/Store_Btn").With(ClickCalls<GameUIMngr>(Root, "ShowStorePanel")));
 		s.Add(E(Root + "/MainUI_Left/Best/Number"));
 		s.Add(E(Root + "/MainUI_Left/Rank/Number"));
 		s.Add(E(Root + "/MainUI_Down/GameStart_Btn").With(ClickCalls<GameUIMngr>(Root, "GameStart")));
 		s.Add(E(Root + "/MainUI_Down/TipText"));
-		// RoleListCtrl on "RoleListRollView" (it reads transform.FindChild("Grid") and GameObject.Find("RoleListRollView")
-		// .FindChild("Grid"), RoleListCtrl.cs:22,31). Grid items are named Item0..Item3 (GameUIMngr.cs:286, one per
-		// menu role); GameUIMngr.ChangeRoleIndex sends them "OnClick" (:288), received by NGUI's UICenterOnClick; each
-		// item's first child holds a "Role" model (RoleListCtrl.cs:57).
+		// RoleListCtrl on "RoleListRollView" (its Awake reads transform.FindChild("Grid") and
+		// GameObject.Find("RoleListRollView").FindChild("Grid")). Grid items are named Item0..Item3 (one per menu role);
+		// GameUIMngr.ChangeRoleIndex sends them "OnClick", received by NGUI's UICenterOnClick; each item's first child
+		// holds a "Role" model (RoleListCtrl.ChangeRole).
 		s.Add(E(Root + "/MainUI_Down/RoleListRollView", typeof(RoleListCtrl)));
 		for (int i = 0; i < 4; i++)
 		{
@@ -128,11 +134,11 @@ static class SceneTable
 		s.Add(E(Root + "/UI_BackgroundScene"));
 		s.Add(E(Root + "/StaticPanel"));
 
-		// Role and pet panels: both scripts find their parts under "RoleUpgradePanel/Role/..." and
-		// "RoleUpgradePanel/Pet/..." (RoleUpgradePanelCtrl.cs:44, PetUpgradePanelCtrl.cs:13), so they sit on those two
-		// tabs. All of it must be active at Awake (GameObject.Find); GameUIMngr.Init hides the panel a frame later.
-		// Both bind the shared RoleUpgradePanel/BattleBtn in OnEnable with "=" (RoleUpgradePanelCtrl.cs:89): the Pet tab
-		// wakes and comes first, so the Role tab (shown first) holds the button, now and on each reopening.
+		// Role and pet panels: the two scripts find their parts under "RoleUpgradePanel/Role/..." and
+		// "RoleUpgradePanel/Pet/..." (mFileName in their Awake), so they sit on those two tabs. All of it must be active at
+		// Awake (GameObject.Find); GameUIMngr.Init hides the panel a frame later. Both bind the shared
+		// RoleUpgradePanel/BattleBtn in OnEnable with "=": the Pet tab wakes and comes first, so the Role tab (shown first)
+		// holds the button, now and on each reopening.
 		s.Add(E(RolePanel + "/Pet", typeof(PetUpgradePanelCtrl)));
 		s.Add(E(RolePanel + "/Role", typeof(RoleUpgradePanelCtrl)));
 		s.Add(E(RolePanel + "/BattleBtn"));
@@ -141,20 +147,20 @@ static class SceneTable
 		s.AddRange(UpgradeTab(PetTab, new[] { "InnerPet1", "InnerPet2" },
 			ClickCalls<PetUpgradePanelCtrl>(RolePanel + "/Pet", "ShowRoleLeft"), ClickCalls<PetUpgradePanelCtrl>(RolePanel + "/Pet", "ShowRoleRight")));
 
-		// MapPanelCtrl on "UI Root/MapPanel" (GameUIMngr.cs:138); its Start finds TaskLevel1..6 and TaskStart_Btn.
+		// MapPanelCtrl on "UI Root/MapPanel" (GameUIMngr.Awake's mMapPanel); its Start finds TaskLevel1..6 and TaskStart_Btn.
 		s.Add(E(Root + "/MapPanel", typeof(MapPanelCtrl)));
 		for (int i = 1; i <= 6; i++) s.Add(E(Root + "/MapPanel/TaskLevel" + i));
 		s.Add(E(Root + "/MapPanel/TaskStart_Btn"));
 
-		// StroePanelCtrl on "UI Root/StorePanel" (GameUIMngr.cs:139,609 GetComponent<StroePanelCtrl>); its Start finds the
-		// tabs and the three lists, so the panel is active until GameUIMngr.Init hides it.
+		// StroePanelCtrl on "UI Root/StorePanel" (GameUIMngr.RechargeButtonClick: mStorePanel.GetComponent<StroePanelCtrl>());
+		// its Start finds the tabs and the three lists, so the panel is active until GameUIMngr.Init hides it.
 		s.Add(E(Root + "/StorePanel", typeof(StroePanelCtrl)));
 		foreach (string part in new[] { "TapDaoJuBtn", "TapPanTaoBtn", "TapCoinBtn", "DaoJuList", "PanTaoList", "StoreCoinList" })
 			s.Add(E(Root + "/StorePanel/" + part));
 
-		// Settings: found in GameUIMngr.Awake (active); the sliders' CheckBox children are the mute toggles (:153-154).
-		// Inspector wiring named by the code: UpdateMusicVolum / UpdateSoundVolum on the sliders, UpdateMusicSoundEnable
-		// on the toggles (GameUIMngr.cs:534-557).
+		// Settings: found in GameUIMngr.Awake (active); the sliders' CheckBox children are the mute toggles. Inspector
+		// wiring named by the code: UpdateMusicVolum / UpdateSoundVolum on the sliders, UpdateMusicSoundEnable on the
+		// toggles (GameUIMngr).
 		s.Add(E(Root + "/SystemSettingPanel"));
 		s.Add(E(Root + "/SystemSettingPanel/MusicSlider").With(go =>
 			go.GetComponent<UISlider>().onChange.Add(new EventDelegate(Script<GameUIMngr>(Root), "UpdateMusicVolum"))));
@@ -164,9 +170,9 @@ static class SceneTable
 			s.Add(E(Root + "/SystemSettingPanel/" + slider + "/CheckBox").With(go =>
 				go.GetComponent<UIToggle>().onChange.Add(new EventDelegate(Script<GameUIMngr>(Root), "UpdateMusicSoundEnable"))));
 
-		// LoginBonusCtrl on "LoginBonusPanel": it uses its own children BlackBg, LoginBonus, LoginBonusGet
-		// (LoginBonusCtrl.cs:412-418) and finds "LoginBonusPanel/..." in Awake (active). GridPrize holds 11 columns of
-		// EverydayBonus1..3 (ShowLoginPanel indexes column 10).
+		// LoginBonusCtrl on "LoginBonusPanel": it uses its own children BlackBg, LoginBonus, LoginBonusGet (SetPanelShow)
+		// and finds "LoginBonusPanel/..." in Awake (active). GridPrize holds 11 columns of EverydayBonus1..3
+		// (ShowLoginPanel indexes column 10).
 		s.Add(E(Root + "/LoginBonusPanel", typeof(LoginBonusCtrl)));
 		s.Add(E(Root + "/LoginBonusPanel/BlackBg"));
 		for (int i = 0; i < 11; i++)
@@ -176,8 +182,8 @@ static class SceneTable
 		s.Add(E(Root + "/LoginBonusPanel/LoginBonus/GetLoginBonusBtn"));
 		s.Add(E(Root + "/LoginBonusPanel/LoginBonusGet/KnowBtn"));
 
-		// Friend ranking and mail panels: UI Root's children, hidden until the server answers (GameUIMngr.cs:141-142
-		// take them with FindChild; ShowPanel shows them).
+		// Friend ranking and mail panels: UI Root's children, hidden until the server answers (GameUIMngr.Awake takes
+		// them with FindChild; Show*CallBack shows them).
 		s.Add(Off(Root + "/Ui_Rank_Interface"));
 		s.Add(E(Root + "/Ui_Rank_Interface/scrollview/uigrid"));
 		s.Add(E(Root + "/Ui_Rank_Interface/ui_score/txt_score"));
@@ -188,8 +194,8 @@ static class SceneTable
 	}
 
 	/// <summary>One tab of the role panel: the parts RoleUpgradePanelCtrl.Init finds, its inner models (each with a "Role"
-	/// child), the page dots Dot0.. it toggles by child count (RoleUpgradePanelCtrl.cs:137-150) and the page buttons
-	/// ButtonL/ButtonR whose inspector calls are ShowRoleLeft/ShowRoleRight (it enables them at :160-169).</summary>
+	/// child), the page dots Dot0.. it toggles by child count, and the page buttons ButtonL/ButtonR whose inspector calls
+	/// are ShowRoleLeft/ShowRoleRight (ShowRole enables them at the ends of the list).</summary>
 	static IEnumerable<SceneEntry> UpgradeTab(string tab, string[] inner, Action<GameObject> left, Action<GameObject> right)
 	{
 		foreach (string name in inner) yield return E(tab + "RoleBoarder/RoleBg/InnerRoleList/" + name + "/Role");
@@ -211,8 +217,7 @@ static class SceneTable
 	}
 
 	/// <summary>The mail panel (scene copy under UI Root and the "Prefab/Ui_Mail_Interface" prefab): MailUIController on the
-	/// objects its OnClick switches on (MailUIController.cs:28-49) — the two tab buttons and "claim all" (shown with the
-	/// system-mail content).</summary>
+	/// objects its OnClick switches on — the two tab buttons and "claim all" (shown with the system-mail content).</summary>
 	static IEnumerable<SceneEntry> MailPanel(string p)
 	{
 		yield return E(p + "ui_title_bak/title");
@@ -234,22 +239,23 @@ static class SceneTable
 	{
 		List<SceneEntry> s = new List<SceneEntry>(Singletons());
 
-		// "GameStart": GameView (CmBilling answers go to "GameStart", ArenaUIController.cs:143,473; GameView has
-		// OnBillingResult/OnBillingResultJindouyun), RoadObjectManger (RunnerBehaviour.cs:1150 gameStart.GetComponent
-		// <RoadObjectManger>()), and the scene's other helpers: GameViewCard/GameViewMessage (coroutine hosts and
-		// statics, reset in Awake), SceneStart (picks the hero and pet in its Start, before the heroes wake).
+		// "GameStart": GameView (ArenaUIController's billing answers go to "GameStart"; GameView has OnBillingResult and
+		// OnBillingResultJindouyun), RoadObjectManger (RunnerBehaviour.addRoad: gameStart.GetComponent<RoadObjectManger>()),
+		// and the scene's other helpers: GameViewCard/GameViewMessage (coroutine hosts and statics, reset in Awake),
+		// SceneStart (picks the hero and pet in its Start, before the heroes wake).
 		s.Add(E("GameStart", typeof(GameView), typeof(GameViewCard), typeof(GameViewMessage), typeof(RoadObjectManger), typeof(SceneStart)));
-		// Its children (RunnerBehaviour.cs:197-200, SceneStart.cs:111): the main camera is off until the start camera's
-		// trail ends (RunnerBehaviour.cs:2058); the UI camera carries the two music sources SwitchMusic picks from by index
-		// (RunnerBehaviour.cs:635, AudioManager.cs:70, SceneStart.cs:87 — GetComponents, so they must be there).
+		// Its children (RunnerBehaviour.Start, SceneStart.MonitorStatus): the main camera is off until the start camera's
+		// trail ends (RunnerBehaviour.CameraTrail); the UI camera carries the two music sources picked by index
+		// (RunnerBehaviour.SwitchMusic, AudioManager.SwitchMusic, SceneStart.ConfigSound — GetComponents, so they must be
+		// there).
 		s.Add(Off("GameStart/Main Camera", typeof(Camera)).With(go => go.tag = "MainCamera"));
 		s.Add(E("GameStart/UI Camera", typeof(Camera), typeof(AudioSource), typeof(AudioSource)));
 		s.Add(E("GameStart/Start_Camera", typeof(Camera)));
 		s.Add(E("GameStart/PlayerProp"));
 
-		// The four heroes under "Roles", named as SceneStart activates them (SceneStart.cs:39-50). Hidden in the scene:
-		// SceneStart.Start shows the chosen one, whose Awake/Start then run (only one RunnerBehaviour may start: each
-		// Start rebinds the run's static delegates and takes the cameras). Tagged "Player" (Langren.cs:238,258
+		// The four heroes under "Roles", named as SceneStart.Start activates them. Hidden in the scene: SceneStart.Start
+		// shows the chosen one, whose Awake/Start then run (only one RunnerBehaviour may start: each Start rebinds the
+		// run's static delegates and takes the cameras). Tagged "Player" (Langren's attacks:
 		// FindWithTag("Player").FindChild(bip01Str)); each has its model child (tinted in Start) and its Bip01/Bip001.
 		s.Add(Off("Roles/Houzi", typeof(HouziBehaviour)).With(go =>
 		{
@@ -269,22 +275,22 @@ static class SceneTable
 		s.Add(E("Roles/ChangE/ChangE_01"));
 		s.Add(E("Roles/ChangE/Bip01"));
 
-		// The pets (RunnerBehaviour.cs:661-670, SceneStart.cs:56-62): both carry Tuzi, whose model child name is an
-		// inspector field ("tuzi_01" by default). Left as the scene has them when no pet is chosen.
+		// The pets (RunnerBehaviour.AddPet, SceneStart.Start): both carry Tuzi, whose model child name is an inspector
+		// field ("tuzi_01" by default). Left as the scene has them when no pet is chosen.
 		s.Add(E("Pets/Zihuli", typeof(Tuzi)).With(go => go.GetComponent<Tuzi>().roleChildName = "zihuli_01"));
 		s.Add(E("Pets/Zihuli/zihuli_01"));
 		s.Add(E("Pets/Tuzi", typeof(Tuzi)));
 		s.Add(E("Pets/Tuzi/tuzi_01"));
 
-		// The walker the hero is parented to (RunnerBehaviour.cs:297 transform.parent.GetComponent<SWS.splineMove>()).
+		// The walker the hero is parented to (RunnerBehaviour.Update: transform.parent.GetComponent<SWS.splineMove>()).
 		s.Add(E("PathRunner", typeof(SWS.splineMove)));
-		// Sound sources (RunnerBehaviour.cs:195-197); SceneStart.ConfigSound goes over Sounds' children.
+		// Sound sources (RunnerBehaviour.Start); SceneStart.ConfigSound goes over Sounds' children.
 		s.Add(E("Sounds/RoleSound", typeof(AudioSource)));
 		s.Add(E("Sounds/ObstacleSound", typeof(AudioSource)));
 		s.Add(E("Sounds/AssistSound", typeof(AudioSource)));
 		s.Add(E("Runner_UI/Anchor"));
 
-		// Effect templates, cloned and then activated by the attacks (HouziBehaviour.cs:33-35, BaigujingBehaviour.cs:16-19):
+		// Effect templates, cloned and then activated by the heroes' Attack (animation event):
 		// the projectiles carry their hit scripts, which spawn the bomb effects on an "Enemy" (HouziFarAttack,
 		// BaigujingFarAttack). The rest are found (and made blank) on demand.
 		s.Add(E("Effect"));
@@ -293,19 +299,19 @@ static class SceneTable
 		s.Add(Off("Effect/Effect_Prop_LongNv_01"));
 		s.Add(Off("Effect/Effect_Prop_ChangE_01"));
 
-		// The first-play dialog (SceneStart.cs:117-131,149): Anchor is found active in SceneStart.Start, then hidden;
-		// the dialog camera is switched on after the camera move.
+		// The first-play dialog (SceneStart.showDialog, MoveCamera): Anchor is found active in SceneStart.Start, then
+		// hidden; the dialog camera is switched on after the camera move.
 		s.Add(E("Dialog_Scene1/Anchor"));
 		s.Add(Off("Dialog_Scene1/Dialog_Camera", typeof(Camera)));
 
-		// Award groups cloned onto the road (RoadObjectManger.cs:530 GameObject.Find("Awards/"+name), so active);
-		// Peach pulls their visible children to the runner (Peach.cs:27 goes over the children).
+		// Award groups cloned onto the road (RoadObjectManger.GenerateObstacleSet: GameObject.Find("Awards/"+name), so
+		// active); Peach pulls their visible children to the runner (Peach.Update goes over the children).
 		foreach (string award in new[] { "Award_5", "Award_10", "Award_Jump" })
 			s.Add(E("Awards/" + award, typeof(Peach)));
 
 		s.Add(E("RoadFactory"));
 		s.Add(E("LangrenTarget"));
-		// Makes the scene's shadow light (ShadowController.cs:25); shadowType is an inspector field, left at its default.
+		// Makes the scene's shadow light (ShadowController.Awake); shadowType is an inspector field, left at its default.
 		s.Add(E("ShadowController", typeof(ShadowController)));
 		return s;
 	}
@@ -314,13 +320,13 @@ static class SceneTable
 	static void Prefabs()
 	{
 		// ---- menu (GameUI) ----
-		// The task panel: GameUIMngr.ShowTaskPanel instantiates it and shows it with ShowPanel ("任务面板初始隐藏",
-		// GameUIMngr.cs:404-412), so its root is hidden and TaskPanelCtrl wakes on showing, when its GameObject.Finds
+		// The task panel: GameUIMngr.ShowTaskPanel instantiates it and shows it with ShowPanel ("任务面板初始隐藏"), so its
+		// root is hidden and TaskPanelCtrl wakes on showing, when its GameObject.Finds
 		// can see the tabs. TaskPanelCtrl uses transform.FindChild("BackBtn") and finds TapChengJiuBtn, TapRenWuBtn,
 		// ChengjiuObj (hidden at once), RenWuObj. The achievement list (TaskAchievementCtrl: Title/bgs/Label, List) sits on
 		// ChengjiuObj; the task tab holds the stage task card (PassTaskCtrl: IconBg, TitleBg/Label, TitleBg/Grid with one
-		// child per target of a G_SetTask row = 3, PrizeBtn) and the daily tasks, named ItemTask1..3
-		// (EveryDayTaskItem.cs:22-60 parses the name).
+		// child per target of a G_SetTask row = 3, PrizeBtn) and the daily tasks, named ItemTask1..3 (EveryDayTaskItem
+		// parses the name).
 		List<SceneEntry> task = new List<SceneEntry>();
 		task.Add(Off("", typeof(TaskPanelCtrl)));
 		task.Add(E("BackBtn"));
@@ -335,16 +341,16 @@ static class SceneTable
 		task.Add(E("RenWuObj/PassTask/PrizeBtn"));
 		for (int i = 1; i <= 3; i++) task.Add(E("RenWuObj/ItemTask" + i, typeof(EveryDayTaskItem)));
 		Host.Prefabs["UIPrefab/TaskPanel"] = task.ToArray();
-		// Rows of the lists: the scripts are taken with GetComponent on the instance (StroePanelCtrl.cs:132-142,183-186,
-		// 216-219; TaskAchievementCtrl.cs:44).
+		// Rows of the lists: the scripts are taken with GetComponent on the instance (StroePanelCtrl.GetDaoJu/GetPanTao/
+		// GetCoin, TaskAchievementCtrl.Ini).
 		Host.Prefabs["UIPrefab/ItemDaoJu"] = new[] { E("", typeof(DaoJuItem)), E("ActiveBtn"), E("BuyBtn"), E("Disp"), E("Icon"), E("Name") };
 		Host.Prefabs["UIPrefab/ItemPanTao"] = new[] { E("", typeof(StorePanTaoItem)), E("BuyBtn"), E("Disp"), E("Icon"), E("Name") };
 		Host.Prefabs["UIPrefab/ItemCoin"] = new[] { E("", typeof(StoreCoinItem)), E("BuyBtn"), E("Disp"), E("Icon"), E("Name") };
 		Host.Prefabs["UIPrefab/ItemAchievement"] = new[] { E("", typeof(AchievementItem)), E("PrizeBtn"), E("Disp"), E("Icon"), E("Name"), E("Mark") };
 
-		// Mail and rank: the items' OnClick switch on the names the code gives them (MailUIController.cs:33,
-		// RankUIController.cs:12); "btn_icon" of the activity notice keeps the shown index in its child's name
-		// (MailUIController.cs:415-418).
+		// Mail and rank: the items' OnClick switch on the names the code gives them ("Ui_Mail_XiTong_Item",
+		// "Ui_RankItem"); "btn_icon" of the activity notice keeps the shown index in its child's name
+		// (MailUIController.ShowJingCaiHuoDong / ClickHuoDongPic).
 		Host.Prefabs["Prefab/Ui_Mail_XiTong_Item"] = new[] { E("", typeof(MailUIController)) };
 		Host.Prefabs["Prefab/Ui_HuoDong_Interface"] = new[] { E("btn_icon", typeof(MailUIController)), E("btn_icon/0") };
 		Host.Prefabs["Prefab/Ui_Mail_Interface"] = new List<SceneEntry>(MailPanel("")).ToArray();
@@ -352,8 +358,8 @@ static class SceneTable
 		// The message tip (MessageUIController only has static helpers; this is the UI they load).
 		Host.Prefabs["Prefab/Ui_Message_Interface"] = new[] { E("", typeof(MessageUIController)), E("ui_bottom/txt_info") };
 
-		// Guessing UIs: GuessUIController's OnClick switches on its button's name (GuessUIController.cs:27-44); the
-		// question UI ("Ui_Guess_Interface", ui_main/btn_A..C, GuessUIController.cs:111-123) is not loaded by present code.
+		// Guessing UIs: GuessUIController's OnClick switches on its button's name; the question UI ("Ui_Guess_Interface",
+		// ui_main/btn_A..C, GuessUIController.ShowGuessQuestion) is not loaded by present code.
 		Host.Prefabs["Prefab/Ui_FingerGuess_Interface"] = new[]
 		{
 			E("ui_main/btn_JianDao", typeof(GuessUIController)), E("ui_main/btn_ShiTou", typeof(GuessUIController)), E("ui_main/btn_Bu", typeof(GuessUIController)),
@@ -364,8 +370,8 @@ static class SceneTable
 			E("ui_main/btn_A", typeof(GuessUIController)), E("ui_main/btn_B", typeof(GuessUIController)), E("ui_main/btn_C", typeof(GuessUIController)),
 		};
 
-		// The battle prop bar: PropUIController on the three buttons it names (PropUIController.cs:23-33); their counts
-		// are the txt_num labels, parsed as numbers (PropUIController.cs:56), so they start at "0".
+		// The battle prop bar: PropUIController on the three buttons its OnClick names; their counts are the txt_num
+		// labels, parsed as numbers (GetProp/ConsumeProp), so they start at "0".
 		List<SceneEntry> prop = new List<SceneEntry>();
 		foreach (string btn in new[] { "btn_baohuzhao", "btn_dingshenfu", "btn_jinggangzhuo" })
 		{
@@ -377,7 +383,7 @@ static class SceneTable
 
 		// ---- run (Stage_1) ----
 		// The run's interface (RunnerBehaviour.LoadUI). ArenaUIController on each button its OnClick switches on
-		// (ArenaUIController.cs:54-184), placed where each case's parent lookups lead: btn_pause's grandparent has
+		// (ArenaUIController.OnClick), placed where each case's parent lookups lead: btn_pause's grandparent has
 		// ui_third; the pause panel ui_third holds the sound toggles, btn_continue (its grandparent has ui_time) and
 		// btn_back with its ui_tip (btn_tip_comfirm / btn_tip_cancel hide ui_tip); btn_jindouyun's parent is ui_fifth
 		// (IsJinDouYun); btn_fuhuo's great-grandparent is the interface (it has ui_time and ui_fourth) and its parent is
@@ -407,12 +413,14 @@ static class SceneTable
 			Off("ui_pojilu"), Off("ui_jiayou"),
 			E("btn_account_back", auc), E("btn_account_again", auc), E("btn_account_fenxiang", auc),
 		};
-		// A buff icon: RefreshBuffTime on its txt_num label (ArenaUIController.cs:335-337 txt.GetComponent<RefreshBuffTime>()).
+		// A buff icon: RefreshBuffTime on its txt_num label (ArenaUIController.AddBuff: txt.GetComponent<RefreshBuffTime>()).
 		Host.Prefabs["Prefab/Ui_buff_item"] = new[] { E("txt_num", typeof(RefreshBuffTime)) };
-		// A card in the side grid. CardUIController's Awake reads GameViewCard.gobjCard (CardUIController.cs:21-23), which
-		// is set only after Ui_Card_Interface is made, so it sits on the grid card (made into that grid, before any card
-		// can be used); "txt" is the count, parsed as a number.
+		// The cards. CardUIController's Awake reads GameViewCard.gobjCard, which is set only
+		// after Ui_Card_Interface is made, so it sits on the card items CreateCard makes into that interface (the grid card,
+		// made before any card can be used, and the flying card, whose move reads targetCard set in that Awake);
+		// "txt" is a grid card's count, parsed as a number.
 		Host.Prefabs["Prefab/Ui_item_gridcard"] = new[] { E("", typeof(CardUIController)), E("txt").With(Text("0")) };
+		Host.Prefabs["Prefab/Ui_item_card"] = new[] { E("", typeof(CardUIController)) };
 
 		// The first-play dialog (Dialog.DialogGuide loads it under Dialog_Scene1/Anchor): Dialog's Awake resets the line
 		// index for each new dialog; RoleDialogListen's OnClick (a tap on the dialog) shows the next line. The two
@@ -424,31 +432,32 @@ static class SceneTable
 			Off("dialog_second"), E("dialog_second/icon_head"), E("dialog_second/txt_dialog"), E("dialog_second/icon_arrow"),
 		};
 
-		// Bosses (RunnerBehaviour.cs:1185-1198 GetComponent<Langren>(), Xiabing being a Langren): tagged "Enemy"
+		// Bosses (RunnerBehaviour.addRoad: GetComponent<Langren>(), Xiabing being a Langren): tagged "Enemy"
 		// (FindWithTag("Enemy") in RunnerBehaviour/Tuzi); deadObject is an inspector field instantiated on death
-		// (Langren.cs:408), here a hidden child of the prefab.
+		// (Langren.OnTriggerEnter), here a hidden child of the prefab.
 		Host.Prefabs["Prefab/Langren"] = Boss(typeof(Langren));
 		Host.Prefabs["Prefab/Xiabing"] = Boss(typeof(Xiabing));
 		Host.Prefabs["Prefab/Fushen"] = new[] { E("", typeof(Fushen)) };
 		Host.Prefabs["Prefab/Tudi"] = new[] { E("", typeof(Tudi)) };
-		// The peach line laid under the cloud (RunnerBehaviour.cs:210,1160): a group of peaches, like the award groups.
+		// The peach line laid on the road during the cloud (RunnerBehaviour.Start/addRoad): a group of peaches, like the
+		// award groups.
 		Host.Prefabs["Prefab/PeachLine"] = new[] { E("", typeof(Peach)) };
-		// The pick-up templates (RunnerBehaviour.cs:207, children cloned by GenerateProp/Load*): the furnace (zidanlu)
-		// and the gourd (hulu) spin (Zidanlu, Hulu); the shield is activated when cloned (RunnerBehaviour.cs:1745).
+		// The pick-up templates (RunnerBehaviour.Start; children cloned by GenerateProp/Load*): the furnace (zidanlu) and
+		// the gourd (hulu) spin (Zidanlu, Hulu); the shield is activated when cloned (LoadShield).
 		Host.Prefabs["Prop/Prefab/PropObject"] = new[]
 		{
 			E("zidanlu", typeof(Zidanlu)), E("hulu", typeof(Hulu)), E("Effect_Prop_GoldShield_01"), E("Effect_Prop_FoXiang_01"), E("jian"),
 			E("Effect_Prop_Flip_Cloud"), Off("ForceShieldMobile"), E("huan"), E("fu"), E("fantuan"), E("mifan"),
 		};
-		// Road obstacles (RoadObjectManger.cs:519 "Obstacle/Prefab/<name>_Mix"): the rolling rocks and the thunder,
-		// whose emitter child it switches on (Thunder.cs:16,22).
+		// Road obstacles (RoadObjectManger.GenerateObstacleSet: "Obstacle/Prefab/<name>_Mix"): the rolling rocks and the
+		// thunder, whose emitter child Thunder switches on.
 		Host.Prefabs["Obstacle/Prefab/RollRock_Mix"] = new[] { E("", typeof(RollRock)) };
 		Host.Prefabs["Obstacle/Prefab/FireRollRock_Mix"] = new[] { E("", typeof(RollRock)) };
 		Host.Prefabs["Obstacle/Prefab/Effect_Prop_Thunder_01_Mix"] = new[] { E("", typeof(Thunder)), Off("Thunder_Emitter_01") };
 
-		// Road pieces (no scripts): each is placed at the previous one's "endPoint" (RunnerBehaviour.cs:1158,
-		// RoadObjectManger.cs:366-380) while the runner follows the SWS path of the same name, placed at the previous
-		// path's end. The pieces' endPoints are put where the engine's placeholder paths end (straight, one unit a
+		// Road pieces (no scripts): each is placed at the previous one's "endPoint" (RunnerBehaviour.addRoad,
+		// RoadObjectManger.InitFirstRoad) while the runner follows the SWS path of the same name, placed at the previous
+		// path's end (addPath). The pieces' endPoints are put where the engine's placeholder paths end (straight, one unit a
 		// waypoint), so that roads, the bosses set at their ends and the runner stay together.
 		float length = SWS.splinePath.PlaceholderWaypointCount - 1;
 		List<string> roads = new List<string>(RoadObjectManger.roadPrefab) { "map_1_start", "map1_1" };

@@ -34,6 +34,8 @@ namespace UnityEngine
 	{
 		public static readonly Dictionary<string, SceneEntry[]> Scenes = new Dictionary<string, SceneEntry[]>();
 		public static readonly Dictionary<string, SceneEntry[]> Prefabs = new Dictionary<string, SceneEntry[]>();
+		/// <summary>Names of objects that only the game's code makes: a lookup of one finds nothing until the code made it.</summary>
+		public static readonly HashSet<string> MadeByCode = new HashSet<string>();
 		public static string LoadedScene;
 		public static bool QuitRequested;
 		public static int FrameCount;
@@ -83,7 +85,7 @@ namespace UnityEngine
 				Transform t = Below(go.transform, parts, 1);
 				if (t != null) { if (t.gameObject.activeInHierarchy) return t.gameObject; any = true; }
 			}
-			if (any && parts.Length == 1) return null;
+			if ((any && parts.Length == 1) || MadeByCode.Contains(parts[parts.Length - 1])) return null;
 			if (any)
 			{
 				foreach (GameObject go in live)
@@ -110,7 +112,7 @@ namespace UnityEngine
 		{
 			string[] parts = path.Trim('/').Split('/');
 			Transform t = Below(from, parts, 0);
-			return t != null || !make ? t : Make(from, parts, 0);
+			return t != null || !make || MadeByCode.Contains(parts[parts.Length - 1]) ? t : Make(from, parts, 0);
 		}
 
 		static Transform Below(Transform from, string[] parts, int i)
@@ -361,6 +363,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in ActiveScripts())
 			{
 				if (mb.started || mb.destroyed) continue;
+				if (!mb.enabled || !mb.gameObject.activeInHierarchy) continue;
 				mb.started = true;
 				IEnumerator routine = Call(mb, "Start") as IEnumerator;
 				if (routine != null) StartCoroutine(mb, routine, null);
@@ -451,6 +454,7 @@ namespace UnityEngine
 			go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
 			SceneEntry[] entries;
 			if (Prefabs.TryGetValue(path, out entries)) Build(entries, go);
+			Each(go, g => g.prefab = true);
 			prefabCache[path] = go;
 			return go;
 		}
