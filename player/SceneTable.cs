@@ -37,6 +37,16 @@ static class SceneTable
 		return go => go.GetComponent<UIButton>().onClick.Add(new EventDelegate(Script<T>(targetPath), method));
 	}
 
+	/// <summary>A tab button's inspector-wired onClick: hides one tab, then shows the other (so the shown tab's OnEnable runs).</summary>
+	static Action<GameObject> ShowsTab(string shown, string hidden)
+	{
+		return go => go.GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+		{
+			Host.FindAny(hidden).SetActive(false);
+			Host.FindAny(shown).SetActive(true);
+		}));
+	}
+
 	static Action<GameObject> Text(string text) { return go => go.GetComponent<UILabel>().text = text; }
 
 	// The singletons every scene reads from its first Awake/Start on: DataReadWrite (RunnerBehaviour.Awake,
@@ -137,10 +147,13 @@ static class SceneTable
 		// Role and pet panels: the two scripts find their parts under "RoleUpgradePanel/Role/..." and
 		// "RoleUpgradePanel/Pet/..." (mFileName in their Awake), so they sit on those two tabs. All of it must be active at
 		// Awake (GameObject.Find); GameUIMngr.Init hides the panel a frame later. Both bind the shared
-		// RoleUpgradePanel/BattleBtn in OnEnable with "=": the Pet tab wakes and comes first, so the Role tab (shown first)
-		// holds the button, now and on each reopening.
-		s.Add(E(RolePanel + "/Pet", typeof(PetUpgradePanelCtrl)));
+		// RoleUpgradePanel/BattleBtn in OnEnable with "=", so only one tab is shown at a time: the shown tab holds the
+		// button. The Role tab is shown first; the Pet tab is hidden and wakes when first shown. The tab buttons
+		// TapRoleBtn / TapPetBtn (inspector wiring, as NGUI's toggled objects) hide one tab and show the other.
+		s.Add(Off(RolePanel + "/Pet", typeof(PetUpgradePanelCtrl)));
 		s.Add(E(RolePanel + "/Role", typeof(RoleUpgradePanelCtrl)));
+		s.Add(E(RolePanel + "/TapRoleBtn").With(ShowsTab(RolePanel + "/Role", RolePanel + "/Pet")));
+		s.Add(E(RolePanel + "/TapPetBtn").With(ShowsTab(RolePanel + "/Pet", RolePanel + "/Role")));
 		s.Add(E(RolePanel + "/BattleBtn"));
 		s.AddRange(UpgradeTab(RoleTab, new[] { "InnerHouzi", "InnerBaigujing", "InnerLongnv", "InnerChange" },
 			ClickCalls<RoleUpgradePanelCtrl>(RolePanel + "/Role", "ShowRoleLeft"), ClickCalls<RoleUpgradePanelCtrl>(RolePanel + "/Role", "ShowRoleRight")));
@@ -150,7 +163,8 @@ static class SceneTable
 		// MapPanelCtrl on "UI Root/MapPanel" (GameUIMngr.Awake's mMapPanel); its Start finds TaskLevel1..6 and TaskStart_Btn.
 		s.Add(E(Root + "/MapPanel", typeof(MapPanelCtrl)));
 		for (int i = 1; i <= 6; i++) s.Add(E(Root + "/MapPanel/TaskLevel" + i));
-		s.Add(E(Root + "/MapPanel/TaskStart_Btn"));
+		// TaskStart_Btn also starts the run, as GameStart_Btn does (inspector wiring; MapPanelCtrl only saves the stage).
+		s.Add(E(Root + "/MapPanel/TaskStart_Btn").With(ClickCalls<GameUIMngr>(Root, "GameStart")));
 
 		// StroePanelCtrl on "UI Root/StorePanel" (GameUIMngr.RechargeButtonClick: mStorePanel.GetComponent<StroePanelCtrl>());
 		// its Start finds the tabs and the three lists, so the panel is active until GameUIMngr.Init hides it.

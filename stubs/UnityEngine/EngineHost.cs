@@ -164,7 +164,8 @@ namespace UnityEngine
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				if (ps.Length == 1 && arg is string && ps[0].ParameterType != typeof(string) && ps[0].ParameterType != typeof(object))
-					arg = ps[0].ParameterType == typeof(GameObject) ? FindAny((string)arg) : Convert.ChangeType(arg, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+					arg = ps[0].ParameterType == typeof(GameObject) ? FindAny((string)arg) : ps[0].ParameterType.IsEnum ? Enum.Parse(ps[0].ParameterType, (string)arg, true)
+						: Convert.ChangeType(arg, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
 				return m.Invoke(c, ps.Length == 1 ? new[] { arg } : null);
 			}
 			catch (Exception e)

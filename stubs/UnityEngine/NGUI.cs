@@ -228,7 +228,8 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
-/// <summary>Slider / progress bar: value is kept in 0..1 (default 1, as NGUI); onChange runs when it changes.</summary>
+/// <summary>Slider / progress bar: value is kept in 0..1 (default 1, as NGUI); onChange runs when it changes. As NGUI's
+/// keyboard control, OnKey(LeftArrow/RightArrow) moves it down/up by 0.125 (a user's drag: `send PATH OnKey LeftArrow`).</summary>
 public class UISlider : MonoBehaviour
 {
 	public static UISlider current;
@@ -250,6 +251,13 @@ public class UISlider : MonoBehaviour
 				finally { current = null; }
 			}
 		}
+	}
+
+	void OnKey(KeyCode key)
+	{
+		if (!enabled) return;
+		if (key == KeyCode.LeftArrow) value = mValue - 0.125f;
+		else if (key == KeyCode.RightArrow) value = mValue + 0.125f;
 	}
 }
 
