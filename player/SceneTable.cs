@@ -302,6 +302,9 @@ static class SceneTable
 		s.Add(E("Sounds/RoleSound", typeof(AudioSource)));
 		s.Add(E("Sounds/ObstacleSound", typeof(AudioSource)));
 		s.Add(E("Sounds/AssistSound", typeof(AudioSource)));
+		// The run's UI root, NGUI's UIRoot scale for the 1136-pixel-high screen (DataReadWrite.SetViewport): the code
+		// moves cards and the floating coin/peach counts in world units (CardUIController), which the scale turns to pixels.
+		s.Add(E("Runner_UI").With(go => go.transform.localScale = Vector3.one * (2f / 1136)));
 		s.Add(E("Runner_UI/Anchor"));
 
 		// Effect templates, cloned and then activated by the heroes' Attack (animation event):
@@ -319,9 +322,17 @@ static class SceneTable
 		s.Add(Off("Dialog_Scene1/Dialog_Camera", typeof(Camera)));
 
 		// Award groups cloned onto the road (RoadObjectManger.GenerateObstacleSet: GameObject.Find("Awards/"+name), so
-		// active); Peach pulls their visible children to the runner (Peach.Update goes over the children).
+		// active); Peach pulls their visible children to the runner (Peach.Update goes over the children). The children are
+		// the peaches, 5 and 10 as named, and 15 jump rings around the centre one, child 7 (GenerateObstacleSet).
 		foreach (string award in new[] { "Award_5", "Award_10", "Award_Jump" })
+		{
 			s.Add(E("Awards/" + award, typeof(Peach)));
+			for (int i = 0; i < (award == "Award_5" ? 5 : award == "Award_10" ? 10 : 15); i++)
+				s.Add(E("Awards/" + award + "/Peach" + i));
+		}
+		// The vine ("Timbo", ArenaConstant.FIXED_OBJECT_NAMES): MoveFun swings what enters it tagged "Player" around its
+		// height above it (MoveFun.Start), here MoveFun's default radius 5; the runner enters it tagged "Vine".
+		s.Add(E("Timbo", typeof(MoveFun)).With(go => go.transform.localPosition = new Vector3(0, 5, 0)));
 
 		s.Add(E("RoadFactory"));
 		s.Add(E("LangrenTarget"));
@@ -457,11 +468,12 @@ static class SceneTable
 		// award groups.
 		Host.Prefabs["Prefab/PeachLine"] = new[] { E("", typeof(Peach)) };
 		// The pick-up templates (RunnerBehaviour.Start; children cloned by GenerateProp/Load*): the furnace (zidanlu) and
-		// the gourd (hulu) spin (Zidanlu, Hulu); the shield is activated when cloned (LoadShield).
+		// the gourd (hulu) spin (Zidanlu, Hulu); the shield is activated when cloned (LoadShield); the bracelet (huan) spins
+		// its first child as it flies (RunnerBehaviour.MagicAttack).
 		Host.Prefabs["Prop/Prefab/PropObject"] = new[]
 		{
 			E("zidanlu", typeof(Zidanlu)), E("hulu", typeof(Hulu)), E("Effect_Prop_GoldShield_01"), E("Effect_Prop_FoXiang_01"), E("jian"),
-			E("Effect_Prop_Flip_Cloud"), Off("ForceShieldMobile"), E("huan"), E("fu"), E("fantuan"), E("mifan"),
+			E("Effect_Prop_Flip_Cloud"), Off("ForceShieldMobile"), E("huan"), E("huan/Ring"), E("fu"), E("fantuan"), E("mifan"),
 		};
 		// Road obstacles (RoadObjectManger.GenerateObstacleSet: "Obstacle/Prefab/<name>_Mix"): the rolling rocks and the
 		// thunder, whose emitter child Thunder switches on.
@@ -472,11 +484,15 @@ static class SceneTable
 		// Road pieces (no scripts): each is placed at the previous one's "endPoint" (RunnerBehaviour.addRoad,
 		// RoadObjectManger.InitFirstRoad) while the runner follows the SWS path of the same name, placed at the previous
 		// path's end (addPath). The pieces' endPoints are put where the engine's placeholder paths end (straight, one unit a
-		// waypoint), so that roads, the bosses set at their ends and the runner stay together.
+		// waypoint), so that roads, the bosses set at their ends and the runner stay together. RoadObjectManger.Start
+		// reshapes some paths and moves only map1_8's last waypoint, to (45.75 + 1.5, 0, 6): that piece ends there.
 		float length = SWS.splinePath.PlaceholderWaypointCount - 1;
 		List<string> roads = new List<string>(RoadObjectManger.roadPrefab) { "map_1_start", "map1_1" };
 		foreach (string road in roads)
-			Host.Prefabs["Prefab/" + road] = new[] { E("endPoint").With(go => go.transform.localPosition = new Vector3(0, 0, length)) };
+		{
+			Vector3 end = road == "map1_8" ? new Vector3(47.25f, 0, 6) : new Vector3(0, 0, length);
+			Host.Prefabs["Prefab/" + road] = new[] { E("endPoint").With(go => go.transform.localPosition = end) };
+		}
 	}
 
 	static SceneEntry[] Boss(Type script)

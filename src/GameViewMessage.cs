@@ -14,6 +14,7 @@ public class GameViewMessage : MonoBehaviour {
 		traParent = null;
 
 		gameViewMessage = null;
+		isAgain = false;
 	}
 
 	void Start () {

@@ -428,7 +428,7 @@ public class Langren : MonoBehaviour
 			GameObject ui_second = GameView.gobjPreset.transform.FindChild("ui_second").gameObject;
 			ui_second.SetActive(false);
 			
-			RunnerBehaviour.killMonsterNumPerType[1]++;
+			RunnerBehaviour.killMonsterNumPerType[(int)(this is Xiabing ? Common.MONSTER_TYPE.XIANGBING : Common.MONSTER_TYPE.LANGREN)]++;
 			RunnerBehaviour.killMonsterNum++;
 			int roleEexp =DataReadWrite.GetSingleton().GetRoleExp(RunnerBehaviour.currentRole);
 			roleEexp+=experience;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Makes visible pickup children fly toward the runner while the shield prop is held.
+/// Makes visible pickup children fly toward the runner while the gourd is held.
 /// </summary>
 public class Peach : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class Peach : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-	    if(renderer.isVisible && RunnerBehaviour.propList.ContainsKey(RunnerBehaviour.propPrefix+(int)Common.PROP_TYPE.PROP_BAOHUZHAO))
+	    if(renderer.isVisible && RunnerBehaviour.propList.ContainsKey(RunnerBehaviour.propPrefix+(int)Common.DAOJU_TYPE.DAOJU_YINYANGHULU))
 	    {
 	        Vector3 subVec = transform.position - runnerBip01.transform.position;
 	        // Homing only works within 12 units and stops while the run is stopped.

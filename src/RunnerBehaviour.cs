@@ -468,8 +468,6 @@ public class RunnerBehaviour : MonoBehaviour {
                 {
                     AudioManager.GetSingleton().PlaySoundOnce(COMMON_SOUND.MOVE_SIDE, audioSourceRole);
                 }
-				// Started by name so the coroutine can be stopped by name, the same way as
-				// RemoveJuLing.
 				StartCoroutine("Fade");
 			}
 		}
@@ -1787,7 +1785,7 @@ public class RunnerBehaviour : MonoBehaviour {
         if (!propList.ContainsKey(ArenaConstant.MAGIC_PREFIX + 1001))
             propList.Add(ArenaConstant.MAGIC_PREFIX + 1001, ArenaConstant.MAGIC_PREFIX + 1001);
         StopCoroutine("RemoveMagicFromList");
-        StartCoroutine(RemoveMagicFromList());
+        StartCoroutine("RemoveMagicFromList");
     }
     protected void LoadBraceletMagic()
     {
@@ -1882,7 +1880,7 @@ public class RunnerBehaviour : MonoBehaviour {
             // the Prop_3 entry.
             propList.Add(propPrefix + 3, propPrefix + 3);
             StartCoroutine(FollowRoleRevive());
-            StartCoroutine(RemoveJuLing(2));
+            StartCoroutine("RemoveJuLing", 2);
         }
         else
         {
@@ -1910,7 +1908,7 @@ public class RunnerBehaviour : MonoBehaviour {
             walkeriM1.ResetMove(true);
             walkeriM1.StartMove();
             propList.Add(propPrefix + 3, propPrefix + 3);
-            StartCoroutine(RemoveJuLing(1));
+            StartCoroutine("RemoveJuLing", 1);
             hitStopper = null;
         }
 
