@@ -71,11 +71,11 @@ public class MenuTests
 		using (GameServer server = Session.Server())
 		{
 			Session.FreshPrefs("{\"PanTao\": 2100, \"Coin\": 100, \"Role4\": 1}");
-			string output = Play("wait 3; send UI Root ShowRolePanel; click " + Role + "RoleBoarder/ButtonR; text " + Role
+			string output = Play("wait 6; send UI Root ShowRolePanel; click " + Role + "RoleBoarder/ButtonR; text " + Role
 				+ "LevelBoarder/InnerBottomBoarder/NeedPanTaoNumber; click " + Role + "ActiveRoleBtn; click UI Root/RoleUpgradePanel/BattleBtn"
 				+ "; prefs Role1; prefs PanTao; prefs CurrentBattleRole; click " + Role + "RoleBoarder/ButtonR; click " + Role + "ActiveRoleBtn; text " + Tip
 				+ "Words; prefs Role2; click " + Tip + "YesBtn; active UI Root/StorePanel; send UI Root HideStorePanelAndBack; click UI Root/RoleUpgradePanel/TapPetBtn"
-				+ "; click " + Pet + "UpgradeRoleBtn; prefs Role4Level; prefs PanTao; wait 0.5");
+				+ "; click " + Pet + "UpgradeRoleBtn; prefs Role4Level; prefs PanTao; wait 1.5");
 			Assert.Contains("2000\n1\n100\n1\n金币不足，前往商店获取更多金币！\n0\ntrue\n2\n0\n", output);
 			var roles = server.GetPlayer(SystemInfo.deviceUniqueIdentifier)["roles"];
 			Assert.Equal("1", roles["1"]["active"].ToJsonString());
@@ -115,9 +115,9 @@ public class MenuTests
 			server.Today = new DateTime(2026, 5, 20);
 			// Logged in on the day already counted, so the login bonus does not reset the finished daily task.
 			Session.FreshPrefs("{\"LastLoginDay\": \"20260520\", \"EveryDayTaskRunMeter_0\": 1, \"PassTask_0\": 1, \"Achievement_2001\": 1}");
-			string output = Play("wait 3; click UI Root/MainUI_Right/Task_Btn; click " + Task + "RenWuObj/ItemTask2/PrizeBtn; prefs PanTao; click " + Task
-				+ "RenWuObj/ItemTask2/PrizeBtn; click " + Task + "RenWuObj/PassTask/PrizeBtn; wait 0.3; prefs PassTask_0; prefs Coin; click " + Task + "TapChengJiuBtn; click "
-				+ Task + "ChengjiuObj/List/ItemAchievement(Clone)/PrizeBtn; wait 0.3; prefs Achievement_2001; prefs PanTao; click " + Task + "BackBtn; active UI Root/Store_Btn");
+			string output = Play("wait 6; click UI Root/MainUI_Right/Task_Btn; click " + Task + "RenWuObj/ItemTask2/PrizeBtn; prefs PanTao; click " + Task
+				+ "RenWuObj/ItemTask2/PrizeBtn; click " + Task + "RenWuObj/PassTask/PrizeBtn; wait 1; prefs PassTask_0; prefs Coin; click " + Task + "TapChengJiuBtn; click "
+				+ Task + "ChengjiuObj/List/ItemAchievement(Clone)/PrizeBtn; wait 1; prefs Achievement_2001; prefs PanTao; click " + Task + "BackBtn; active UI Root/Store_Btn");
 			Assert.Contains("50\nerror: '" + Task + "RenWuObj/ItemTask2/PrizeBtn' cannot be clicked now\n", output);
 			Assert.Contains("-1\n20\n", output);
 			Assert.Contains("-1\n1450\ntrue\n", output);
@@ -128,7 +128,7 @@ public class MenuTests
 
 			// Still logged in (this process keeps the session), with the server gone.
 			Session.FreshPrefs("{\"PassTask_0\": 1, \"CurServerDay\": \"20260520\", \"LastLoginDay\": \"20260520\"}");
-			output = Play("wait 0.2; click UI Root/MainUI_Right/Task_Btn; click " + Task + "RenWuObj/PassTask/PrizeBtn; wait 0.3; text " + Tip
+			output = Play("wait 0.2; click UI Root/MainUI_Right/Task_Btn; click " + Task + "RenWuObj/PassTask/PrizeBtn; wait 1; text " + Tip
 				+ "Words; prefs PassTask_0; prefs Coin; click " + Tip + "YesBtn; click " + Task + "RenWuObj/PassTask/PrizeBtn", "GameUI");
 			Assert.Contains("领取任务奖励失败，请确认是否网络正常！\n1\n0\n", output);
 			Assert.DoesNotContain("cannot be clicked", output);
@@ -168,7 +168,7 @@ public class MenuTests
 		{
 			server.Today = new DateTime(2026, 3, 10);
 			Session.FreshPrefs("{\"LastLoginDay\": \"20260309\", \"SeqLoginDays\": 1, \"EveryDaybonus00\": \"20263\", \"EveryDayTaskRunMeter_0\": 1, \"Coin\": 5}");
-			string output = Play("wait 3; active " + Bonus + "LoginBonus; prefs SeqLoginDays; prefs EveryDayTaskRunMeter_0; click " + Bonus
+			string output = Play("wait 6; active " + Bonus + "LoginBonus; prefs SeqLoginDays; prefs EveryDayTaskRunMeter_0; click " + Bonus
 				+ "LoginBonus/GetLoginBonusBtn; text " + Bonus + "LoginBonusGet/BonusWords/BonusValue; prefs Coin; text MoneyTipR/Score; prefs EveryDaybonus10; click "
 				+ Bonus + "LoginBonusGet/KnowBtn; active " + Bonus + "LoginBonusGet");
 			Assert.Contains("true\n2\n0\n10\n15\n15\n20263\nfalse\n", output);
@@ -184,11 +184,11 @@ public class MenuTests
 		using (GameServer server = Session.Server())
 		{
 			Session.FreshPrefs("{\"PanTao\": 1, \"Coin\": 2}");
-			string claim = "; click " + Mail + "btn_mail_xitong; wait 0.3; click " + Mail + "btn_mail_xitong/content/btn_mail_xitong_lingqu; wait 0.5";
-			string output = Play("wait 3; send UI Root ShowActivityPanel; wait 0.3; active " + Mail + "; text " + Mail + "btn_mail_huodong/tishi/txt_tishi; text " + Mail
-				+ "btn_mail_huodong/content/scrollview/New Game Object/Ui_Mail_HuoDong_Item/Tween/txt_title; click " + Mail + "btn_mail_xitong; wait 0.3; text " + Mail
+			string claim = "; click " + Mail + "btn_mail_xitong; wait 1; click " + Mail + "btn_mail_xitong/content/btn_mail_xitong_lingqu; wait 1";
+			string output = Play("wait 6; send UI Root ShowActivityPanel; wait 1; active " + Mail + "; text " + Mail + "btn_mail_huodong/tishi/txt_tishi; text " + Mail
+				+ "btn_mail_huodong/content/scrollview/New Game Object/Ui_Mail_HuoDong_Item/Tween/txt_title; click " + Mail + "btn_mail_xitong; wait 1; text " + Mail
 				+ "btn_mail_xitong/tishi/txt_tishi; text " + Mail + "btn_mail_xitong/content/scrollview/New Game Object/Ui_Mail_XiTong_Item/txt_title" + claim
-				+ "; prefs PanTao; prefs Coin; prefs Role2; active " + Mail + "; send UI Root ShowActivityPanel; wait 0.3" + claim + "; prefs PanTao; active " + Mail);
+				+ "; prefs PanTao; prefs Coin; prefs Role2; active " + Mail + "; send UI Root ShowActivityPanel; wait 1" + claim + "; prefs PanTao; active " + Mail);
 			Assert.Contains("true\n2\n双倍蟠桃\n", output);
 			Assert.Contains("3\n新手礼包\n", output);
 			Assert.Contains("21\n502\n1\nfalse\n", output);
@@ -205,7 +205,7 @@ public class MenuTests
 			OtherPlayer(server, "friend-high", 900);
 			OtherPlayer(server, "friend-low", 100);
 			Session.FreshPrefs("{\"BestScore\": 500}");
-			string output = Play("wait 3; send UI Root ShowFriendRankingPanel; wait 0.3; active UI Root/Ui_Rank_Interface; text UI Root/Ui_Rank_Interface/ui_score/txt_score"
+			string output = Play("wait 6; send UI Root ShowFriendRankingPanel; wait 1; active UI Root/Ui_Rank_Interface; text UI Root/Ui_Rank_Interface/ui_score/txt_score"
 				+ "; active UI Root/Store_Btn; send UI Root HideFriendRankingPanelAndBack; active UI Root/Store_Btn");
 			Assert.Contains("true\n500\nfalse\ntrue\n", output);
 			Transform grid = Host.FindAny("UI Root/Ui_Rank_Interface/scrollview/uigrid").transform;
