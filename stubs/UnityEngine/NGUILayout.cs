@@ -1,20 +1,11 @@
 // Stand-in for NGUI 3.x layout (UIGrid, UITable, UICenterOnChild, UICenterOnClick, SpringPanel): children are laid out in child order; centring keeps centeredObject and reports through onFinished.
 using UnityEngine;
 
-/// <summary>Lays out its children in child order (inactive ones skipped when hideInactive) on Start, on the first
-/// Update after repositionNow is set or the grid is enabled, or on Reposition(); then it disables itself, as NGUI does.
-/// Child i (with maxPerLine 0: one line) goes to Horizontal (cellWidth*x, -cellHeight*y), Vertical (cellWidth*y, -cellHeight*x), keeping z.</summary>
-public class UIGrid : MonoBehaviour
+/// <summary>What UIGrid and UITable share: hideInactive, and the triggers that lay the children out again.</summary>
+public abstract class UIWidgetContainer : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool hideInactive = true;
-
-	bool mReposition = false;
+	protected bool mReposition = false;
 
 	public bool repositionNow
 	{
@@ -32,7 +23,22 @@ public class UIGrid : MonoBehaviour
 		enabled = false;
 	}
 
-	public void Reposition()
+	public abstract void Reposition();
+}
+
+/// <summary>Lays out its children in child order (inactive ones skipped when hideInactive) on Start, on the first
+/// Update after repositionNow is set or the grid is enabled, or on Reposition(); then it disables itself, as NGUI does.
+/// Child i (with maxPerLine 0: one line) goes to Horizontal (cellWidth*x, -cellHeight*y), Vertical (cellWidth*y, -cellHeight*x), keeping z.</summary>
+public class UIGrid : UIWidgetContainer
+{
+	public enum Arrangement { Horizontal, Vertical }
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+
+	public override void Reposition()
 	{
 		mReposition = false;
 		Transform myTrans = transform;
@@ -52,34 +58,15 @@ public class UIGrid : MonoBehaviour
 
 /// <summary>Lays out its children in child order in rows of `columns` (0: one row), each child's size being the
 /// UIWidget on it (none: 0 x 0), spaced by padding; Down puts later rows below, Up above. Same triggers as UIGrid.</summary>
-public class UITable : MonoBehaviour
+public class UITable : UIWidgetContainer
 {
 	public enum Direction { Down, Up }
 
 	public int columns = 0;
 	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
-	public bool hideInactive = true;
 
-	bool mReposition = false;
-
-	public bool repositionNow
-	{
-		get { return mReposition; }
-		set { if (value) { mReposition = true; enabled = true; } }
-	}
-
-	void Start() { Reposition(); }
-
-	void OnEnable() { mReposition = true; }
-
-	void Update()
-	{
-		if (mReposition) Reposition();
-		enabled = false;
-	}
-
-	public void Reposition()
+	public override void Reposition()
 	{
 		mReposition = false;
 		Transform myTrans = transform;

@@ -63,6 +63,14 @@ namespace SimpleJSON
 
 		internal virtual void WriteTo(StringBuilder sb) { sb.Append(ToString()); }
 
+		/// <summary>The text WriteTo gives, for the nodes that write their children.</summary>
+		protected string Written()
+		{
+			StringBuilder sb = new StringBuilder();
+			WriteTo(sb);
+			return sb.ToString();
+		}
+
 		internal static bool IsNullLike(object o)
 		{
 			return ReferenceEquals(o, null) || o is JSONLazyCreator || o is JSONNull;
@@ -391,12 +399,7 @@ namespace SimpleJSON
 			return tmp;
 		}
 
-		public override string ToString()
-		{
-			StringBuilder sb = new StringBuilder();
-			WriteTo(sb);
-			return sb.ToString();
-		}
+		public override string ToString() { return Written(); }
 
 		internal override void WriteTo(StringBuilder sb)
 		{
@@ -466,12 +469,7 @@ namespace SimpleJSON
 			return tmp;
 		}
 
-		public override string ToString()
-		{
-			StringBuilder sb = new StringBuilder();
-			WriteTo(sb);
-			return sb.ToString();
-		}
+		public override string ToString() { return Written(); }
 
 		internal override void WriteTo(StringBuilder sb)
 		{
