@@ -106,7 +106,14 @@ public static class Player
 				Input.Swipe(d);
 				break;
 			case "trigger":
-				if ((go = Object(rest, 1, out a)) != null)
+				int at = rest.IndexOf(" @");
+				if (at > 0)
+				{
+					GameObject by = Object(rest.Substring(at + 2));
+					if ((go = Object(rest.Substring(0, at))) != null && by != null)
+						go.SendMessage("OnTriggerEnter", by.GetComponent<Collider>() ?? by.AddComponent<BoxCollider>());
+				}
+				else if ((go = Object(rest, 1, out a)) != null)
 				{
 					GameObject other = new GameObject(a.Length > 1 ? a[1] : a[0]);
 					other.tag = a[0];

@@ -120,8 +120,13 @@ static class SceneTable
 
 		// The main menu. Store_Btn and the money tips stay out of the MainUI_* groups that ShowPanel hides, since the
 		// code shows/hides Store_Btn on its own (ShowStorePanel, ShowFriendPanelCallBack, ...).
-		s.Add(E(Root + "/MoneyTipL/Score"));
-		s.Add(E(Root + "/MoneyTipR/Score"));
+		// The money tips are buttons wired to GameUIMngr.RechargeButtonClick with themselves: StroePanelCtrl.ChooseTap
+		// opens the store's tab by their names.
+		foreach (string tip in new[] { "MoneyTipL", "MoneyTipR" })
+		{
+			s.Add(E(Root + "/" + tip).With(go => go.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => Script<GameUIMngr>(Root).RechargeButtonClick(go)))));
+			s.Add(E(Root + "/" + tip + "/Score"));
+		}
 		// Inspector-wired buttons whose target the code names: Store_Btn opens the store; GameStart_Btn runs
 		// GameUIMngr.GameStart ("防止快速双击闪退", and OnMouseClick's note that the start button's NextStage loads the
 		// run), besides the listener GameUIMngr.Awake adds.

@@ -364,7 +364,7 @@ public class HttpService : MonoBehaviour
     }
     private void ReceivePostResponse(Common.HTTP_OPERATION OP, WWW www, float tempTime, int id = -1)
     {
-        bool isFail=false;
+        bool isFail = www == null;
         if (www != null)
         {
             if (www.error != null || tempTime >= timeout)

@@ -1327,7 +1327,7 @@ public class RunnerBehaviour : MonoBehaviour {
 				// single peach.
 				int addPeachNumber = random.Next(1, 51);	//生成的随机数(A<=N<B: A-1<N<=B-1)
 				AudioManager.GetSingleton().PlaySoundOnce(COMMON_SOUND.PICKUP_PEACH, audioSourceOther);
-				pantaoNumber += addPeachNumber;
+				AddPantao(addPeachNumber);
                 CardUIController.CreateCoinOrPeach(1, addPeachNumber);
             }
             else//桃子

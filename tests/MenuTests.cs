@@ -136,6 +136,14 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AClaimNeverSentForWantOfASessionFailsAndGrantsNothing()
+	{
+		string output = Menu("{\"PassTask_0\": 1, \"Coin\": 55, \"PanTao\": 66}", "wait 0.2; click UI Root/MainUI_Right/Task_Btn; click " + Task
+			+ "RenWuObj/PassTask/PrizeBtn; wait 1; text " + Tip + "Words; prefs PassTask_0; prefs Coin; prefs PanTao");
+		Assert.Contains("领取任务奖励失败，请确认是否网络正常！\n1\n55\n66\n", output);
+	}
+
+	[Fact]
 	public void MapPanelRefusesALockedStageAndStartsAnAllowedOne()
 	{
 		string output = Menu("{\"BestTaskLevel\": 1}", "wait 0.2; send UI Root ShowMapPanel; click UI Root/MapPanel/TaskLevel3; click UI Root/MapPanel/TaskStart_Btn"

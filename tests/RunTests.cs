@@ -124,12 +124,12 @@ public class RunTests
 	{
 		const string Peaches = Ui + "ui_first/ui_bak/txt_peach", Cards = "Runner_UI/Anchor/Ui_Card_Interface(Clone)/uigrid/bileika/txt";
 		string output = Start(Played, "wait 3; trigger Houzi Award Peach; text " + Peaches + "; trigger Houzi Award Coin; "
-			+ "text Runner_UI/Anchor/Ui_item_coin(Clone)/grid/txt; trigger Houzi Award Chest; text Runner_UI/Anchor/Ui_item_peach(Clone)/grid/txt; trigger Houzi Prop Prop_5; text " + Ui + "ui_buff/5/txt_num; "
+			+ "text Runner_UI/Anchor/Ui_item_coin(Clone)/grid/txt; trigger Houzi Award Chest; text Runner_UI/Anchor/Ui_item_peach(Clone)/grid/txt; text " + Peaches + "; trigger Houzi Prop Prop_5; text " + Ui + "ui_buff/5/txt_num; "
 			+ "trigger Houzi Card bileika; trigger Houzi Card bileika; wait 1; text " + Cards + "; trigger Houzi Stopper Effect_Prop_Thunder_01_Mix(Clone)9; text " + Cards);
 		string[] lines = output.Split('\n');
 		int chest = int.Parse(lines[2]);
 		Assert.InRange(chest, 1, 50);
-		Assert.Equal("1\n1\n" + chest + "\n8\n2\n避雷卡\n1\n", output);
+		Assert.Equal("1\n1\n" + chest + "\n" + (1 + chest) + "\n8\n2\n避雷卡\n1\n", output);
 		Assert.False(RunnerBehaviour.animator.GetBool("fail"));
 		// The furnace doubles each peach while its buff lasts.
 		Then("trigger Houzi Award Peach");

@@ -95,15 +95,24 @@ namespace UnityEngine
 			return Make(null, parts, 0).gameObject;
 		}
 
-		/// <summary>The object at a path, active or not (for the scene table's set-up and the player).</summary>
+		/// <summary>The object at a path, active or not (for the scene table's set-up and the player). A step "Name#N" is
+		/// the N-th object of that name (among its siblings, or for the first step among all objects), counting from 1.</summary>
 		public static GameObject FindAny(string path)
 		{
-			string[] parts = path.Trim('/').Split('/');
-			foreach (GameObject go in Live())
+			Transform t = Nth(Live().ConvertAll(go => go.transform), path.Trim('/').Split('/'), 0);
+			return t == null ? null : t.gameObject;
+		}
+
+		static Transform Nth(List<Transform> among, string[] parts, int i)
+		{
+			string name = parts[i];
+			int nth = 0, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+			foreach (Transform c in among)
 			{
-				if (go.name != parts[0]) continue;
-				Transform t = parts.Length == 1 ? go.transform : Below(go.transform, parts, 1);
-				if (t != null) return t.gameObject;
+				if (c.destroyed || c.gameObject.name != name || --nth > 0) continue;
+				Transform t = i + 1 == parts.Length ? c : Nth(c.children, parts, i + 1);
+				if (t != null || nth == 0) return t;
 			}
 			return null;
 		}
