@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -10,20 +8,11 @@ using Xunit;
 /// <summary>Runs the player as a user would: a fresh PlayerPrefs file, typed commands, the printed output.</summary>
 static class Session
 {
-	public static readonly int Port = FreePort();
+	public static readonly int Port = GameServer.FreePort();
 
 	static Session()
 	{
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + Port + "/kupaoserver");
-	}
-
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
 	}
 
 	/// <summary>A fresh PlayerPrefs file (with the given JSON content) and a new device id.</summary>

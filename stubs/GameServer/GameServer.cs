@@ -87,7 +87,7 @@ public class GameServer : IDisposable
 		}
 	}
 
-	static int FreePort()
+	public static int FreePort()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
