@@ -209,6 +209,7 @@ public class DaoJuItem : MonoBehaviour {
                         GameUIMngr.GetSingleton().Coin -= UpgradNum;
                         int nID = DataReadWrite.GetSingleton().GetDaoJuLevel((Common.DAOJU_TYPE)index);
                         DataReadWrite.GetSingleton().SaveDaoJuLevel((Common.DAOJU_TYPE)index, nID + 1);
+                        UpgradNum = (int)((1000 + 100 * (nID + 1)) * System.Math.Pow(nID+1, 1.1) / 10) * 10;
                         SetIndex(index, true);
                         CompletedUpgradeTask(nID+1);
                         AudioManager.GetSingleton().PlaySoundOnce(Common.COMMON_SOUND.SOUND_UPGRADE, GameUIMngr.GetSingleton().audioSourceCommon);

@@ -620,12 +620,10 @@ public class DataReadWrite : MonoBehaviour
             nx = (1f - sx) / 2f;
         }
 
-        // Every camera is reset to the full screen rect; the nx, ny, sx and sy computed above are
-        // not applied.
         for (int i = 0; i < Camera.allCameras.Length; i++)
         {
             Camera a = Camera.allCameras[i];
-            a.rect = new Rect(0f, 0f, 1f, 1f);
+            a.rect = new Rect(nx, ny, sx, sy);
         }
     }
 

@@ -86,7 +86,7 @@ public class Dialog : MonoBehaviour {
 			{
 				gobjItem.transform.parent = gobjParent;
 				gobjItem.transform.localPosition = new Vector3(x, y, z);
-				gobjItem.transform.rotation = new Quaternion();
+				gobjItem.transform.localRotation = Quaternion.Euler(Vector3.zero);
 				gobjItem.transform.localScale = Vector3.one;
 			}
 		}

@@ -13,7 +13,7 @@ public class HttpService : MonoBehaviour
     private PassTaskCtrl passTaskCtrl;
     private AchievementItem achievementItem;
     public static float timeout = 3f;
-    private static string hostUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://game-server.example:8080/kupaoserver";
+    private static string hostUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://game-server.example:8080/kupaoserver";
     private static string serverUrl = hostUrl + "/services/game";
     private static string newVersionUrl = hostUrl + "/downloadservlet?filename=";
 
@@ -231,7 +231,6 @@ public class HttpService : MonoBehaviour
             Debug.Log(data);
             StartCoroutine(POST(serverUrl + "/taskclearing", Common.HTTP_OPERATION.SUBMIT_TASK, data));
         }
-        DataReadWrite.GetSingleton().SaveIfTaskUpdate("N");
     }
     public void GetTaskAward(Common.TASK_BIG_TYPE taskBigType, int taskIndex, MonoBehaviour behaviour)
     {
@@ -426,6 +425,11 @@ public class HttpService : MonoBehaviour
             {
                 DataReadWrite.GetSingleton().SaveFailHttp(OP, id, -1);
             }
+        }
+
+        if (OP.Equals(Common.HTTP_OPERATION.SUBMIT_TASK) && !isFail)
+        {
+            DataReadWrite.GetSingleton().SaveIfTaskUpdate("N");
         }
 
         GetConfirmEmailResponse(OP, isFail);

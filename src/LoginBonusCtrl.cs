@@ -73,8 +73,11 @@ public class LoginBonusCtrl : MonoBehaviour {
 
         // This must run before SaveCurLoginDay below, because it compares today with the stored
         // last login day. Saving first would make today look already counted, so the streak would
-        // never grow.
-        LoginDaysCtrl(mYear, mMonth, mDay, _getDateNum(mYear, mMonth));
+        // never grow. Without a server login the day is not recorded, so the count is left alone.
+        if (HttpService.cookie != null)
+        {
+            LoginDaysCtrl(mYear, mMonth, mDay, _getDateNum(mYear, mMonth));
+        }
 
         int nLoginDays = DataReadWrite.GetSingleton().GetSeqLoginDays();
         // Each grid column holds three consecutive days and the row picks the reward kind. For

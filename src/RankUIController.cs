@@ -39,7 +39,7 @@ public class RankUIController : MonoBehaviour
 		{
 			if (jsonRank ["responseCode"].AsInt == 200)
 			{
-				jsonFriendsData = jsonRank;
+				jsonFriendsData = SimpleJSON.JSONNode.Parse (jsonRank.ToString ());
 
 				// 玩家信息
 				string strJson = "{";
@@ -61,7 +61,7 @@ public class RankUIController : MonoBehaviour
 				strJson += ",\"" + WebConstant.playerId + 
 					"\":" + dataReadWrite.GetPlayerId ();
 				strJson += ",\"" + WebConstant.userName + 
-					"\":" + dataReadWrite.GetUserName ();
+					"\":" + new SimpleJSON.JSONData (dataReadWrite.GetUserName ()).ToString ();
 
 				strJson += "}";
 				// 当前玩家

@@ -46,13 +46,13 @@ public class RoleListCtrl : MonoBehaviour
 
     /// <summary>
     /// Selects the item whose name is "Item" plus its index, reports that index to GameUIMngr, and
-    /// tints it and its two neighbours. Items further away are left as they were.
+    /// tints it and its two neighbours. Items further away are hidden.
     /// </summary>
     public void ChangeRole(GameObject role)
     {
         for (int i = 0; i < mRoleViewArray.Count; i++)
         {
-            if (role.name == "Item" + i)
+            if (role != null && role.name == "Item" + i)
             {
                 GameUIMngr.GetSingleton().ChangeRoleIndex(i);
                 role.transform.GetChild(0).gameObject.SetActive(true);
@@ -80,6 +80,10 @@ public class RoleListCtrl : MonoBehaviour
                             (mRoleViewArray[nextIndex] as GameObject).transform.GetChild(0).gameObject.SetActive(true);
                             (mRoleViewArray[nextIndex] as GameObject).transform.GetChild(0).FindChild("Role").renderer.material.color = new Color(0.19607843f, 0.19607843f, 0.19607843f, 1f);
                         }
+                    }
+                    else if (j != i)
+                    {
+                        (mRoleViewArray[j] as GameObject).transform.GetChild(0).gameObject.SetActive(false);
                     }
                 }
                 break;

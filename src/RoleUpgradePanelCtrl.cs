@@ -428,8 +428,8 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
         int nLevel = DataReadWrite.GetSingleton().GetRoleLevel((Common.ROLE_TYPE)roleIndex);
         // The price is read at the current level before the increment.
         int upgradePrice = StatConstant.petUpgradePrice[nLevel];
-        // Level-ups are always paid in PanTao (currency type 0).
-        ProcessTrans(roleIndex, ref ifSuccess, upgradePrice, 0);
+        // Paid in the upgrade currency the panel shows (roleActivePrice row 2).
+        ProcessTrans(roleIndex, ref ifSuccess, upgradePrice, StatConstant.roleActivePrice[2][roleIndex]);
         if (ifSuccess)
         {
             AudioManager.GetSingleton().PlaySoundOnce(Common.COMMON_SOUND.SOUND_UPGRADE, GameUIMngr.GetSingleton().audioSourceCommon);
@@ -453,8 +453,9 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
         {
             AudioManager.GetSingleton().PlaySoundOnce(Common.COMMON_SOUND.SOUND_UPGRADE, GameUIMngr.GetSingleton().audioSourceCommon);
             DataReadWrite.GetSingleton().SaveRoleActive((Common.ROLE_TYPE)roleIndex, true);
-            // The view is refreshed before the server call, and only the activation parts are
-            // redrawn.
+            // The view is refreshed before the server call: the next level and its price, then the
+            // activation parts.
+            this.ShowRoleNextLevel((Common.ROLE_TYPE)roleIndex);
             this.ShowRoleActive((Common.ROLE_TYPE)roleIndex);
             HttpService.GetSingleton().ActivateRole((Common.ROLE_TYPE)roleIndex);
         }

@@ -1706,9 +1706,9 @@ public class RunnerBehaviour : MonoBehaviour {
         walkeriM1.SetPath(SWS.WaypointManager.Paths[RoadObjectManger.roadPrefab[RoadObjectManger.MapCursorBackward (2)]]);
         isNewPath = true;
         float battlingTimeDuration = 0;
-        // The keys are built from INIT_SPEED + i - 1, so for i from accCount down to 2 this covers
-        // every raised speed from INIT_SPEED + accCount - 1 down to INIT_SPEED + 1.
-        for (int i = (int)accCount; i > 1; i--)
+        // The keys are built from INIT_SPEED + i - 1, so for i from accCount down to 1 this covers
+        // every speed from INIT_SPEED + accCount - 1 down to INIT_SPEED itself, as in CalScore.
+        for (int i = (int)accCount; i > 0; i--)
         {
             if(battlePeriodTimeDic.ContainsKey(battlingSpeed + (ArenaConstant.INIT_SPEED + i-1)))
             {

@@ -59,9 +59,10 @@ public class MenuTests
 		const string start = "UI Root/MainUI_Down/GameStart_Btn";
 		string output = Menu(null, "wait 0.2; send UI Root ChangeRoleDown; text UI Root/MainUI_Down/TipText; active RoleList/baigujing; click " + start
 			+ "; send UI Root ChangeRoleUp; press UI Root/MainUI_Down/RoleListRollView/Grid/Item2; active RoleList/longnv; click " + start
-			+ "; press UI Root/MainUI_Down/RoleListRollView/Grid/Item0; text UI Root/MainUI_Down/TipText; click " + start + "; wait 0.7; scene; prefs CurrentBattleRole");
+			+ "; press UI Root/MainUI_Down/RoleListRollView/Grid/Item0; text UI Root/MainUI_Down/TipText; active UI Root/MainUI_Down/RoleListRollView/Grid/Item2/Model; click "
+			+ start + "; wait 0.7; scene; prefs CurrentBattleRole");
 		string refused = "error: '" + start + "' cannot be clicked now\n";
-		Assert.Contains("该角色还未激活，请到角色面板激活!\ntrue\n" + refused + "true\n" + refused + "\n", output);
+		Assert.Contains("该角色还未激活，请到角色面板激活!\ntrue\n" + refused + "true\n" + refused + "\nfalse\n", output);
 		Assert.Contains("Stage_1\n0\n", output);
 	}
 
@@ -72,15 +73,17 @@ public class MenuTests
 		{
 			Session.FreshPrefs("{\"PanTao\": 2100, \"Coin\": 100, \"Role4\": 1}");
 			string output = Play("wait 6; send UI Root ShowRolePanel; click " + Role + "RoleBoarder/ButtonR; text " + Role
-				+ "LevelBoarder/InnerBottomBoarder/NeedPanTaoNumber; click " + Role + "ActiveRoleBtn; click UI Root/RoleUpgradePanel/BattleBtn"
+				+ "LevelBoarder/InnerBottomBoarder/NeedPanTaoNumber; click " + Role + "ActiveRoleBtn; text " + Role + "LevelBoarder/InnerBottomBoarder/NeedPanTaoNumber; click UI Root/RoleUpgradePanel/BattleBtn"
 				+ "; prefs Role1; prefs PanTao; prefs CurrentBattleRole; click " + Role + "RoleBoarder/ButtonR; click " + Role + "ActiveRoleBtn; text " + Tip
 				+ "Words; prefs Role2; click " + Tip + "YesBtn; active UI Root/StorePanel; send UI Root HideStorePanelAndBack; click UI Root/RoleUpgradePanel/TapPetBtn"
 				+ "; click " + Pet + "UpgradeRoleBtn; prefs Role4Level; prefs PanTao; wait 1.5");
-			Assert.Contains("2000\n1\n100\n1\n金币不足，前往商店获取更多金币！\n0\ntrue\n2\n0\n", output);
+			Assert.Contains("2000\n\n1\n100\n1\n金币不足，前往商店获取更多金币！\n0\ntrue\n2\n0\n", output);
 			var roles = server.GetPlayer(SystemInfo.deviceUniqueIdentifier)["roles"];
 			Assert.Equal("1", roles["1"]["active"].ToJsonString());
 			Assert.Equal("2", roles["4"]["grade"].ToJsonString());
 		}
+		// With no server session the unlock is not sent, so it stays marked to resend.
+		Assert.Equal("1\n", Menu("{\"PanTao\": 2000}", "wait 0.2; send UI Root ShowRolePanel; click " + Role + "RoleBoarder/ButtonR; click " + Role + "ActiveRoleBtn; wait 1; prefs FAIL_HTTP_ACTIVE_ROLE_1"));
 	}
 
 	[Fact]
@@ -184,6 +187,8 @@ public class MenuTests
 			output = Play("wait 0.2; active " + Bonus + "LoginBonus; prefs SeqLoginDays; prefs Coin", "GameUI");
 			Assert.Contains("false\n2\n15\n", output);
 		}
+		// A later day with no server login: nothing opens and the day is not counted.
+		Assert.Contains("false\n2\n", Menu("{\"CurServerDay\": \"20260311\", \"LastLoginDay\": \"20260310\", \"SeqLoginDays\": 2}", "wait 0.2; active " + Bonus + "LoginBonus; prefs SeqLoginDays"));
 	}
 
 	[Fact]
@@ -220,6 +225,10 @@ public class MenuTests
 			string[] names = new string[grid.childCount];
 			for (int i = 0; i < names.Length; i++) names[i] = grid.GetChild(i).Find("txt_name").GetComponent<UILabel>().text;
 			Assert.Equal(new[] { "player1001", "player1003", "player1002" }, names);
+			// A name with a space, comma or quote stays whole in the own row.
+			PlayerPrefs.SetString("USER_NAME", "Tom \"T\", Lee");
+			Play("send UI Root ShowFriendRankingPanel; wait 1", "GameUI");
+			Assert.Equal("Tom \"T\", Lee", Host.FindAny("UI Root/Ui_Rank_Interface/scrollview/uigrid").transform.GetChild(1).Find("txt_name").GetComponent<UILabel>().text);
 		}
 	}
 

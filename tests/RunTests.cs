@@ -71,9 +71,17 @@ public class RunTests
 		Assert.True(Number(Ui + "ui_first/ui_bak/txt_distance") > 0);
 		Assert.Equal("Baigujing", Host.FindAny("Tuzi").transform.parent.name);
 
-		string later = Session.Play("wait 2.5; active Dialog_Scene1/Anchor/Dialog_HuaGuoShan", "Stage_1");
+		// On a wider screen than the game's 640x1136, the cameras show it centred between bars.
+		Screen.width = 768;
+		Screen.height = 1024;
+		string later;
+		try { later = Session.Play("wait 2.5; active Dialog_Scene1/Anchor/Dialog_HuaGuoShan", "Stage_1"); }
+		finally { Screen.width = 640; Screen.height = 1136; }
 		Assert.Contains("error: no object at 'Dialog_Scene1/Anchor/Dialog_HuaGuoShan'", later);
 		Assert.True(Number(Ui + "ui_first/ui_bak/txt_distance") > 0);
+		Rect rect = GameObject.Find("UI Camera").GetComponent<Camera>().rect;
+		Assert.Equal(0.124f, rect.x, 3);
+		Assert.Equal(0.751f, rect.width, 3);
 	}
 
 	[Fact]
@@ -143,7 +151,7 @@ public class RunTests
 	[Fact]
 	public void AStopperEndsTheRunUnlessAShieldTakesItAndTheReviveOfferCostsMoreEachTime()
 	{
-		string output = Start(Played, "wait 3; trigger Houzi Prop Prop_2; active Houzi/PlayerProp/Prop_2; trigger Houzi Stopper Rock1_Mix(Clone)1; "
+		string output = Start(Played + ", \"TaskCompletionNum_2017\": 59", "wait 3; trigger Houzi Prop Prop_2; active Houzi/PlayerProp/Prop_2; trigger Houzi Stopper Rock1_Mix(Clone)1; "
 			+ "wait 0.2; active Houzi/PlayerProp/Prop_2; trigger Houzi LowStopper Rock1_Mix(Clone)2");
 		Assert.Equal("true\nerror: no object at 'Houzi/PlayerProp/Prop_2'\n", output);
 		Assert.True(RunnerBehaviour.isStop);
@@ -155,6 +163,8 @@ public class RunTests
 		output = Then("state Houzi Run; state Houzi Fail; wait 1; text " + Ui + "ui_fourth/ui_bak/txt_info; click " + Ui + "ui_fourth/ui_btn/btn_fuhuo");
 		Assert.Contains("160金币\n", output);
 		Assert.Contains("billing 007", output);
+		// Unpaid, the run ends; with no server the finished task stays marked for the next submit.
+		Assert.EndsWith("Y\n", Then("wait 3.5; prefs IfTaskUpdate"));
 	}
 
 	[Fact]
@@ -300,6 +310,7 @@ public class RunTests
 			output = Then("active " + Result + "ui_pojilu; text " + Result + "uigrid/ui_4peach/txt_num; text " + Tip + "; prefs BestScore; prefs FarestDistance; prefs PanTao; prefs Coin; prefs TaskCompletionNum_2017");
 			Assert.Equal("true\n1\n恭喜您完成累计进行60局游戏任务\n" + score + "\n" + distance + "\n1\n1\n60\n", output);
 			Assert.True(Until(() => ("" + server.GetPlayer(Environment.GetEnvironmentVariable("DEVICE_ID"))["highScore"]) == "" + score, 3));
+			Assert.True(Until(() => PlayerPrefs.GetString("IfTaskUpdate") == "N", 3));
 			Assert.Equal("Stage_1\n", Then("click " + Result + "btn_account_again; wait 0.2; scene"));
 		}
 	}
