@@ -82,7 +82,7 @@ namespace UnityEngine
 				any = true;
 				if (!go.activeInHierarchy) continue;
 				if (parts.Length == 1) return go;
-				Transform t = Below(go.transform, parts, 1);
+				Transform t = Below(go.transform.children, parts, 1);
 				if (t != null) { if (t.gameObject.activeInHierarchy) return t.gameObject; any = true; }
 			}
 			if ((any && parts.Length == 1) || MadeByCode.Contains(parts[parts.Length - 1])) return null;
@@ -99,11 +99,18 @@ namespace UnityEngine
 		/// the N-th object of that name (among its siblings, or for the first step among all objects), counting from 1.</summary>
 		public static GameObject FindAny(string path)
 		{
-			Transform t = Nth(Live().ConvertAll(go => go.transform), path.Trim('/').Split('/'), 0);
+			Transform t = Below(Live().ConvertAll(go => go.transform), path.Trim('/').Split('/'), 0);
 			return t == null ? null : t.gameObject;
 		}
 
-		static Transform Nth(List<Transform> among, string[] parts, int i)
+		internal static Transform FindBelow(Transform from, string path, bool make)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			Transform t = Below(from.children, parts, 0);
+			return t != null || !make || MadeByCode.Contains(parts[parts.Length - 1]) ? t : Make(from, parts, 0);
+		}
+
+		static Transform Below(List<Transform> among, string[] parts, int i)
 		{
 			string name = parts[i];
 			int nth = 0, hash = name.LastIndexOf('#');
@@ -111,28 +118,9 @@ namespace UnityEngine
 			foreach (Transform c in among)
 			{
 				if (c.destroyed || c.gameObject.name != name || --nth > 0) continue;
-				Transform t = i + 1 == parts.Length ? c : Nth(c.children, parts, i + 1);
+				Transform t = i + 1 == parts.Length ? c : Below(c.children, parts, i + 1);
 				if (t != null || nth == 0) return t;
 			}
-			return null;
-		}
-
-		internal static Transform FindBelow(Transform from, string path, bool make)
-		{
-			string[] parts = path.Trim('/').Split('/');
-			Transform t = Below(from, parts, 0);
-			return t != null || !make || MadeByCode.Contains(parts[parts.Length - 1]) ? t : Make(from, parts, 0);
-		}
-
-		static Transform Below(Transform from, string[] parts, int i)
-		{
-			if (i == parts.Length) return from;
-			foreach (Transform c in from.children)
-				if (!c.destroyed && c.gameObject.name == parts[i])
-				{
-					Transform t = Below(c, parts, i + 1);
-					if (t != null) return t;
-				}
 			return null;
 		}
 
@@ -140,7 +128,7 @@ namespace UnityEngine
 		{
 			for (; i < parts.Length; i++)
 			{
-				Transform next = from == null ? null : Below(from, new[] { parts[i] }, 0);
+				Transform next = from == null ? null : Below(from.children, new[] { parts[i] }, 0);
 				if (next == null)
 				{
 					GameObject go = new GameObject(parts[i]);
