@@ -878,7 +878,7 @@ public class RunnerBehaviour : MonoBehaviour {
 	//桃子数的计算，addNumber 就是获得的数量，再在界面上显示出来
 	public void AddPantao(int addNumber)
 	{
-		pantaoNumber += (int)(addNumber);
+		pantaoNumber += addNumber;
 		
 		GameObject _uiBak = uiBak;
 		if (_uiBak == null)
@@ -899,7 +899,7 @@ public class RunnerBehaviour : MonoBehaviour {
             // Each finished speed level added one TIME_ACC block at speed INIT_SPEED + i. Example:
             // accCount 3 sums the blocks at INIT_SPEED + 2 and INIT_SPEED + 1, and the base speed
             // block is left out of the sum.
-            for (int i = (int)(accCount) - 1; i > 0; i--)
+            for (int i = accCount - 1; i > 0; i--)
             {
                 runningDistance += (ArenaConstant.INIT_SPEED + i) * ArenaConstant.TIME_ACC;
                 if (battlePeriodTimeDic.ContainsKey(battlingSpeed + (ArenaConstant.INIT_SPEED + i)))
@@ -1708,7 +1708,7 @@ public class RunnerBehaviour : MonoBehaviour {
         float battlingTimeDuration = 0;
         // The keys are built from INIT_SPEED + i - 1, so for i from accCount down to 1 this covers
         // every speed from INIT_SPEED + accCount - 1 down to INIT_SPEED itself, as in CalScore.
-        for (int i = (int)accCount; i > 0; i--)
+        for (int i = accCount; i > 0; i--)
         {
             if(battlePeriodTimeDic.ContainsKey(battlingSpeed + (ArenaConstant.INIT_SPEED + i-1)))
             {
