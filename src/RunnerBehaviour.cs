@@ -1775,13 +1775,13 @@ public class RunnerBehaviour : MonoBehaviour {
         if (transform.FindChild("shield") != null)
             Destroy(transform.FindChild("shield").gameObject);
         GameObject prefab = propObject.transform.Find("ForceShieldMobile").gameObject;
-        GameObject roadGameObject = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
-        roadGameObject.transform.parent = transform;
-        roadGameObject.SetActive(true);
-        roadGameObject.name = "shield";
-        roadGameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
-        roadGameObject.transform.localPosition = new Vector3(0, 0.8f, 0);
-        Destroy(roadGameObject, 5);
+        GameObject shield = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
+        shield.transform.parent = transform;
+        shield.SetActive(true);
+        shield.name = "shield";
+        shield.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+        shield.transform.localPosition = new Vector3(0, 0.8f, 0);
+        Destroy(shield, 5);
         if (!propList.ContainsKey(ArenaConstant.MAGIC_PREFIX + 1001))
             propList.Add(ArenaConstant.MAGIC_PREFIX + 1001, ArenaConstant.MAGIC_PREFIX + 1001);
         StopCoroutine("RemoveMagicFromList");
@@ -1790,22 +1790,22 @@ public class RunnerBehaviour : MonoBehaviour {
     protected void LoadBraceletMagic()
     {
         GameObject prefab = propObject.transform.Find("huan").gameObject;
-        GameObject roadGameObject = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
-        roadGameObject.transform.parent = transform;
-        roadGameObject.name = ArenaConstant.MAGIC_PREFIX + 1003;
-        roadGameObject.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
+        GameObject magic = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
+        magic.transform.parent = transform;
+        magic.name = ArenaConstant.MAGIC_PREFIX + 1003;
+        magic.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
         GameObject enemy = GameObject.FindWithTag("Enemy");
-        StartCoroutine(MagicAttack(roadGameObject, enemy, true));
+        StartCoroutine(MagicAttack(magic, enemy, true));
     }
     protected void LoadStopMagic()
     {
         GameObject prefab = propObject.transform.Find("fu").gameObject;
-        GameObject roadGameObject = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
-        roadGameObject.transform.parent = transform;
-        roadGameObject.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
-        roadGameObject.name = ArenaConstant.MAGIC_PREFIX + 1002;
+        GameObject magic = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
+        magic.transform.parent = transform;
+        magic.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
+        magic.name = ArenaConstant.MAGIC_PREFIX + 1002;
         GameObject enemy = GameObject.FindWithTag("Enemy");
-        StartCoroutine(MagicAttack(roadGameObject, enemy, false));
+        StartCoroutine(MagicAttack(magic, enemy, false));
     }
     public GameObject LoadResourcesGameObject(string path)
     {
