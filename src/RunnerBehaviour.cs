@@ -1198,12 +1198,12 @@ public class RunnerBehaviour : MonoBehaviour {
                     }
                     else if (ifCreateFushen)
                     {
-                        GameObject prefabBack = Resources.Load("Prefab/Fushen") as GameObject;
-                        GameObject houzi = Instantiate(prefabBack, v3End, roadGameObject.transform.rotation) as GameObject;
+                        GameObject prefabFushen = Resources.Load("Prefab/Fushen") as GameObject;
+                        GameObject fushen = Instantiate(prefabFushen, v3End, roadGameObject.transform.rotation) as GameObject;
                         Fushen.runnerBehaviour = this;
-                        houzi.transform.parent = roadGameObject.transform;
-                        houzi.transform.Rotate(new Vector3(10, -180, 0));
-                        houzi.transform.localPosition = new Vector3(0, 3, 0);
+                        fushen.transform.parent = roadGameObject.transform;
+                        fushen.transform.Rotate(new Vector3(10, -180, 0));
+                        fushen.transform.localPosition = new Vector3(0, 3, 0);
                     }
                     RoadObjectManger.passQueue.Enqueue(roadGameObject);
                 }
