@@ -248,7 +248,7 @@ public class RunnerBehaviour : MonoBehaviour {
 
         if (DataReadWrite.GetSingleton().GetDaoJuActive(DAOJU_TYPE.DAOJU_ZHENLAOJUNDANLU))
         {
-            string str = propPrefix + 0;
+            string str = propPrefix + (int)DAOJU_TYPE.DAOJU_ZHENLAOJUNDANLU;
             propList.Add(str, str);
             awardScale = 2.0f;
         }
@@ -1036,7 +1036,7 @@ public class RunnerBehaviour : MonoBehaviour {
             {
                 GameObject go = propObject.transform.FindChild("zidanlu").gameObject;
                 goClone = (GameObject)Instantiate(go, newRoad.transform.position, newRoad.transform.rotation);
-                goClone.name = propPrefix + 5;
+                goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_LAOJUNDANLU;
                 goClone.transform.parent = newRoad.transform;
                 goClone.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 
@@ -1045,14 +1045,14 @@ public class RunnerBehaviour : MonoBehaviour {
             {
                 GameObject go = propObject.transform.FindChild("hulu").gameObject;
                 goClone = (GameObject)Instantiate(go, newRoad.transform.position, newRoad.transform.rotation);
-                goClone.name = propPrefix + 4;
+                goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_YINYANGHULU;
                 goClone.transform.parent = newRoad.transform;
             }
             else if (daojuDic[ranNum] == DAOJU_TYPE.DAOJU_JINZHONGZHAO)
             {
                 GameObject go = propObject.transform.FindChild("Effect_Prop_GoldShield_01").gameObject;
                 goClone = (GameObject)Instantiate(go, newRoad.transform.position, newRoad.transform.rotation);
-                goClone.name = propPrefix + 2;
+                goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO;
                 goClone.transform.parent = newRoad.transform;
                 goClone.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             }
@@ -1060,7 +1060,7 @@ public class RunnerBehaviour : MonoBehaviour {
             {
                 GameObject go = propObject.transform.FindChild("Effect_Prop_FoXiang_01").gameObject;
                 goClone = (GameObject)Instantiate(go, newRoad.transform.position, newRoad.transform.rotation);
-                goClone.name = propPrefix + 3;
+                goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN;
                 goClone.transform.parent = newRoad.transform;
                 goClone.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             }
@@ -1068,7 +1068,7 @@ public class RunnerBehaviour : MonoBehaviour {
             {
                 GameObject go = propObject.transform.FindChild("jian").gameObject;
                 goClone = (GameObject)Instantiate(go, newRoad.transform.position, newRoad.transform.rotation);
-                goClone.name = propPrefix + 6;
+                goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_ZHANSHENFUTI;
                 goClone.transform.parent = newRoad.transform;
                 goClone.transform.localRotation = Quaternion.Euler(-90, 0, 0);
                 hight = 0.2f;
