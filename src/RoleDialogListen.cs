@@ -29,12 +29,12 @@ public class RoleDialogListen : MonoBehaviour {
 				if(index % 2 == 0){
 					gobj.transform.FindChild("dialog_second/icon_arrow").gameObject.SetActive(false);
 					gobj.transform.FindChild("dialog_first/icon_arrow").gameObject.SetActive(true);
-					UILabel m_txt = gobj.transform.FindChild("dialog_first/txt_dialog").GetComponent<UILabel>() as UILabel;
+					UILabel m_txt = gobj.transform.FindChild("dialog_first/txt_dialog").GetComponent<UILabel>();
 					m_txt.text = "" + strDialog[index];
 				}else {
 					gobj.transform.FindChild("dialog_first/icon_arrow").gameObject.SetActive(false);
 					gobj.transform.FindChild("dialog_second/icon_arrow").gameObject.SetActive(true);
-					UILabel m_txt = gobj.transform.FindChild("dialog_second/txt_dialog").GetComponent<UILabel>() as UILabel;
+					UILabel m_txt = gobj.transform.FindChild("dialog_second/txt_dialog").GetComponent<UILabel>();
 					m_txt.text = "" + strDialog[index];   
 					gobj.transform.FindChild("dialog_second").gameObject.SetActive(true);
 				}
