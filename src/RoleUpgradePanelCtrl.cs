@@ -186,13 +186,13 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
 
     public void ShowRoleLifeAttackValue(Common.ROLE_TYPE roleType)
     {
-        int num = DataReadWrite.GetSingleton().GetRoleLevel(roleType);
+        int nLevel = DataReadWrite.GetSingleton().GetRoleLevel(roleType);
         // Linear growth from level 1, for example base 100 and 10 per level gives 120 at level 3.
-        int nLife = StatConstant.roleBasicBlood + ((num - 1) * StatConstant.roleUpgradeBlood);
-        int nAttack = StatConstant.roleAttackBasicHurt + ((num - 1) * StatConstant.roleUpgradeHurt);
+        int nLife = StatConstant.roleBasicBlood + ((nLevel - 1) * StatConstant.roleUpgradeBlood);
+        int nAttack = StatConstant.roleAttackBasicHurt + ((nLevel - 1) * StatConstant.roleUpgradeHurt);
         if ((roleType == Common.ROLE_TYPE.PET_HULI) || (roleType == Common.ROLE_TYPE.PET_TUZI))
         {
-            nAttack = (int)(StatConstant.petAttackBasicHurt + ((num - 1) * StatConstant.petAttackUpgradeHurt));
+            nAttack = StatConstant.petAttackBasicHurt + ((nLevel - 1) * StatConstant.petAttackUpgradeHurt);
             // A pet's life bar is always full, because life is set to the maximum it is divided
             // by.
             nLife = GlobalConstant.G_MaxRoleLife[(int)roleType];
@@ -206,12 +206,12 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
 
     public void ShowRoleLevel(Common.ROLE_TYPE roleType)
     {
-        int num = DataReadWrite.GetSingleton().GetRoleLevel(roleType);
-        if (num < GlobalConstant.G_MaxRoleLevel[(int)roleType])
+        int nLevel = DataReadWrite.GetSingleton().GetRoleLevel(roleType);
+        if (nLevel < GlobalConstant.G_MaxRoleLevel[(int)roleType])
         {
             this._roleLevelBg.GetComponent<UISprite>().enabled = true;
             this._roleLevelBg.transform.FindChild("Max").GetComponent<UISprite>().enabled = false;
-            this._roleLevelBg.transform.FindChild("RoleLevel").GetComponent<UILabel>().text = num.ToString();
+            this._roleLevelBg.transform.FindChild("RoleLevel").GetComponent<UILabel>().text = nLevel.ToString();
 
             if ((roleType == Common.ROLE_TYPE.PET_HULI) || (roleType == Common.ROLE_TYPE.PET_TUZI))
             {
@@ -306,13 +306,13 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
         bool activedRole = DataReadWrite.GetSingleton().GetActivedRole(roleType);
         // roleActivePrice rows: 0 holds the unlock price, 1 the unlock currency, and 2 the upgrade
         // currency, all indexed by role type.
-        int num = StatConstant.roleActivePrice[0][(int)roleType];
+        int price = StatConstant.roleActivePrice[0][(int)roleType];
         // Cleared first, so heroes that are unlocked, and roles at MAX, show no price.
         this._nextLevelNeedPanTao.GetComponent<UILabel>().text = string.Empty;
         this._panTao.GetComponent<UISprite>().enabled = false;
         if (!activedRole)
         {
-            this._nextLevelNeedPanTao.GetComponent<UILabel>().text = num.ToString();
+            this._nextLevelNeedPanTao.GetComponent<UILabel>().text = price.ToString();
             this._panTao.GetComponent<UISprite>().enabled = true;
             this._panTao.GetComponent<UISprite>().spriteName = upgradeSpriteName[StatConstant.roleActivePrice[1][(int)roleType]];
         }
@@ -323,8 +323,8 @@ public class RoleUpgradePanelCtrl : MonoBehaviour
                 int nLevel = DataReadWrite.GetSingleton().GetRoleLevel(roleType);
                 // The price table is indexed by the current level, so it needs one entry for every
                 // level below the maximum.
-                num = StatConstant.petUpgradePrice[nLevel];
-                this._nextLevelNeedPanTao.GetComponent<UILabel>().text = num.ToString();
+                price = StatConstant.petUpgradePrice[nLevel];
+                this._nextLevelNeedPanTao.GetComponent<UILabel>().text = price.ToString();
                 this._panTao.GetComponent<UISprite>().enabled = true;
                 this._panTao.GetComponent<UISprite>().spriteName = upgradeSpriteName[StatConstant.roleActivePrice[2][(int)roleType]];
             }
