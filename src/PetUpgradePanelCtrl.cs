@@ -59,12 +59,12 @@ public class PetUpgradePanelCtrl : RoleUpgradePanelCtrl
 	public override void UpgradeRole (int roleIndex)
 	{
 		// The argument is ignored. The role type always comes from the currently shown index.
-		base.UpgradeRole ((int)mCurRoleIndex + mRoleMax);
+		base.UpgradeRole (mCurRoleIndex + mRoleMax);
 	}
 
 	public override void ActiveRole (int roleIndex)
 	{
-		base.ActiveRole((int)mCurRoleIndex + mRoleMax);
+		base.ActiveRole(mCurRoleIndex + mRoleMax);
 	}
 	
 	public override void OnMouseClick (GameObject btn)
