@@ -188,11 +188,11 @@ public class DaoJuItem : MonoBehaviour {
                     if (nPanTao >= UpgradNum)
                     {
                         GameUIMngr.GetSingleton().PanTao -= UpgradNum;
-                        int nID = DataReadWrite.GetSingleton().GetDaoJuLevel((Common.DAOJU_TYPE)index);
-                        DataReadWrite.GetSingleton().SaveDaoJuLevel((Common.DAOJU_TYPE)index, nID + 1);
-                        UpgradNum = (int)((1000 + 100 * (nID + 1)) * System.Math.Pow(nID+1, 1.1) / 10) * 10;
+                        int nLevel = DataReadWrite.GetSingleton().GetDaoJuLevel((Common.DAOJU_TYPE)index);
+                        DataReadWrite.GetSingleton().SaveDaoJuLevel((Common.DAOJU_TYPE)index, nLevel + 1);
+                        UpgradNum = (int)((1000 + 100 * (nLevel + 1)) * System.Math.Pow(nLevel+1, 1.1) / 10) * 10;
                         SetIndex(index, true);
-                        CompletedUpgradeTask(nID+1);
+                        CompletedUpgradeTask(nLevel+1);
                         AudioManager.GetSingleton().PlaySoundOnce(Common.COMMON_SOUND.SOUND_UPGRADE, GameUIMngr.GetSingleton().audioSourceCommon);
                         HttpService.GetSingleton().UpgradeProp((Common.DAOJU_TYPE)index);
                     }
@@ -207,11 +207,11 @@ public class DaoJuItem : MonoBehaviour {
                     if (nCoin >= UpgradNum)
                     {
                         GameUIMngr.GetSingleton().Coin -= UpgradNum;
-                        int nID = DataReadWrite.GetSingleton().GetDaoJuLevel((Common.DAOJU_TYPE)index);
-                        DataReadWrite.GetSingleton().SaveDaoJuLevel((Common.DAOJU_TYPE)index, nID + 1);
-                        UpgradNum = (int)((1000 + 100 * (nID + 1)) * System.Math.Pow(nID+1, 1.1) / 10) * 10;
+                        int nLevel = DataReadWrite.GetSingleton().GetDaoJuLevel((Common.DAOJU_TYPE)index);
+                        DataReadWrite.GetSingleton().SaveDaoJuLevel((Common.DAOJU_TYPE)index, nLevel + 1);
+                        UpgradNum = (int)((1000 + 100 * (nLevel + 1)) * System.Math.Pow(nLevel+1, 1.1) / 10) * 10;
                         SetIndex(index, true);
-                        CompletedUpgradeTask(nID+1);
+                        CompletedUpgradeTask(nLevel+1);
                         AudioManager.GetSingleton().PlaySoundOnce(Common.COMMON_SOUND.SOUND_UPGRADE, GameUIMngr.GetSingleton().audioSourceCommon);
                         HttpService.GetSingleton().UpgradeProp((Common.DAOJU_TYPE)index);
                     }
