@@ -54,7 +54,7 @@ public class AudioManager : MonoBehaviour {
 		{
 			// Throws if the sound type is missing from the dictionary. Passing a null source does
 			// nothing.
-			AudioClip clip = audioDic[soundType] as AudioClip;
+			AudioClip clip = audioDic[soundType];
 			audioSource.clip = clip;	
 			audioSource.loop = isLoop;
 			audioSource.Play(); 
