@@ -120,7 +120,7 @@ public class DataLogic
             if (taskState == 0)
             {
                 // The whole task completes only when no sub-goal is left open after this run.
-                bool flag = true;
+                bool allItemsDone = true;
                 int[] item = GlobalConstant.G_SetTask[i];
                 for (int j = 2; j < item.Length; j++)
                 {
@@ -146,7 +146,7 @@ public class DataLogic
                     //在没有达成大目标
                     else if (dataReadWrite.GetPassTaskItemState(i, j - 2) == 0)
                     {
-                        flag = false;
+                        allItemsDone = false;
                     }
                     //存储游戏过程中的信息
                     if (ifSaveData)
@@ -155,7 +155,7 @@ public class DataLogic
                     }
                 }
                 //设置大目标达成情况
-                if (flag)
+                if (allItemsDone)
                 {
                     dataReadWrite.SavePassTask(i, 1);
                 }
@@ -266,7 +266,6 @@ public class DataLogic
     public static void DisplayDailyTaskTip(int i, int[] item, int t)
     {
         // The key number is t+1, and "#" is replaced with the threshold that was met.
-        int m = i - 1;
         //格式化出完成任务文字提示
         string strTmp = Localization.Get("TASK_EVERYDAY_TASK_DISP_" + (t + 1));
         strTmp = strTmp.Replace("#", item[i] + "");
