@@ -63,7 +63,7 @@ public class DataLogic
             int[] item = GlobalConstant.G_DailyTask[i];
             int completionNum = dataReadWrite.GetTaskCompletionNum(item[0]);
             //赛跑任务
-            if (item[1] == 1)
+            if (item[1] == (int)Common.TASK_TYPE.RUN_DISTANCE)
             {
                 completionNum += distance;
                 // Running totals accumulate, so stored 300 plus a 250-metre run gives 550 and
@@ -78,7 +78,7 @@ public class DataLogic
                 }
             }
             //击杀任务
-            else if (item[1] == 2)
+            else if (item[1] == (int)Common.TASK_TYPE.KILL_MONSTER_TOTAL)
             {
                 completionNum += killXiaoGuaiNum + killBossNum;
                 for (int j = 2; j < item.Length; j++)
@@ -91,7 +91,7 @@ public class DataLogic
                 }
             }
             //收集任务
-            else if (item[1] == 3)
+            else if (item[1] == (int)Common.TASK_TYPE.COLLECT_PEACH)
             {
                 completionNum += peachNum;
                 for (int j = 2; j < item.Length; j++)
@@ -344,7 +344,7 @@ public class DataLogic
 
             int[] item = GlobalConstant.G_DailyTask[i];
             //赛跑任务
-            if (item[1] == 1)
+            if (item[1] == (int)Common.TASK_TYPE.RUN_DISTANCE)
             {
                 for (int j = 2; j < item.Length; j++)
                 {
@@ -352,7 +352,7 @@ public class DataLogic
                 }
             }
             //击杀任务
-            else if (item[1] == 2)
+            else if (item[1] == (int)Common.TASK_TYPE.KILL_MONSTER_TOTAL)
             {
 
                 for (int j = 2; j < item.Length; j++)
@@ -361,7 +361,7 @@ public class DataLogic
                 }
             }
             //收集任务
-            else if (item[1] == 3)
+            else if (item[1] == (int)Common.TASK_TYPE.COLLECT_PEACH)
             {
 
                 for (int j = 2; j < item.Length; j++)
