@@ -37,7 +37,7 @@ public class TaskAchievementCtrl : MonoBehaviour {
 			GameObject gridObj = transform.FindChild("List").gameObject;
 			// Loaded and instantiated on every pass, so rows add up if Ini runs more than once.
 			GameObject asset = (GameObject)Resources.Load("UIPrefab/ItemAchievement");
-			GameObject newObj = (GameObject)GameObject.Instantiate(asset) as GameObject;
+			GameObject newObj = (GameObject)GameObject.Instantiate(asset);
 			newObj.transform.parent = gridObj.transform;
 			newObj.transform.localScale = new Vector3(1, 1, 1);
 			newObj.transform.localPosition = Vector3.zero;
