@@ -460,9 +460,9 @@ public class LoginBonusCtrl : MonoBehaviour {
     private void ShowBonus(BONUS_TYPE bonusTyp, int prizeValue, string disp = "", string PicName = "")
     {
         // 上半区
-        GameObject blackBg = transform.FindChild("LoginBonus").gameObject;
+        GameObject loginBonus = transform.FindChild("LoginBonus").gameObject;
         // Hides the grid while the claim dialog is open. KnowBtn then closes the whole panel.
-        blackBg.SetActive(false);
+        loginBonus.SetActive(false);
         mBonusGetDialog.SetActive(true);
 
         switch (bonusTyp)
