@@ -178,15 +178,15 @@ public class MailUIController : MonoBehaviour
 					// Unknown types keep the prefab's sprite.
 					switch (int.Parse ("" + (string)jsonMail ["playLoad"] [i] ["awardType"]))
 					{
-						case 1:
+						case (int)Common.AWARD_TYPE.AWARD_PANTAO:
 						ui_UISprite.spriteName = "PanTaoBg";
 						break;
 						
-						case 2:
+						case (int)Common.AWARD_TYPE.AWARD_JINBI:
 						ui_UISprite.spriteName = "CoinBg";
 						break;
 						
-						case 3:
+						case (int)Common.AWARD_TYPE.AWARD_ROLE:
 						ui_UISprite.spriteName = "Role_Content";
 						ui_txt.text = "1";
 						break;
