@@ -245,10 +245,10 @@ public class HttpService : MonoBehaviour
         string data = string.Empty;
         if(taskBigType==Common.TASK_BIG_TYPE.ACHIEVEMENT_TASK)
         {
-            int task = DataReadWrite.GetSingleton().GetTaskCompletionNum(GlobalConstant.G_Achievement_ID[taskIndex]);
+            int completeTask = DataReadWrite.GetSingleton().GetTaskCompletionNum(GlobalConstant.G_Achievement_ID[taskIndex]);
             data += "{\"" + WebConstant.taskId + "\":" + GlobalConstant.G_Achievement_ID[taskIndex];
             data += ",\"" + WebConstant.playerId + "\":" + DataReadWrite.GetSingleton().GetPlayerId();
-            data += ",\"" + WebConstant.completedSum + "\":" + task;
+            data += ",\"" + WebConstant.completedSum + "\":" + completeTask;
             data += ",\"" + WebConstant.flag + "\":-1}";
         }
         else if (taskBigType == Common.TASK_BIG_TYPE.SET_TASK)
@@ -506,17 +506,17 @@ public class HttpService : MonoBehaviour
                         int mailsNum = jsonMails.Count;
                         for (int i = 0; i < mailsNum; i++)
                         {
-                            if (jsonMails[i]["awardType"].AsInt == 1)
+                            if (jsonMails[i]["awardType"].AsInt == (int)Common.AWARD_TYPE.AWARD_PANTAO)
                             {
                                 GameUIMngr.GetSingleton().PanTao += jsonMails[i]["awardNumber"].AsInt;
                                 HttpService.GetSingleton().PostPlayerInfo();
                             }
-                            else if (jsonMails[i]["awardType"].AsInt == 2)
+                            else if (jsonMails[i]["awardType"].AsInt == (int)Common.AWARD_TYPE.AWARD_JINBI)
                             {
                                 GameUIMngr.GetSingleton().Coin += jsonMails[i]["awardNumber"].AsInt;
                                 HttpService.GetSingleton().PostPlayerInfo();
                             } 
-                            if (jsonMails[i]["awardType"].AsInt == 3)
+                            if (jsonMails[i]["awardType"].AsInt == (int)Common.AWARD_TYPE.AWARD_ROLE)
                             {
                                 int type = jsonMails[i]["awardNumber"].AsInt;
                                 DataReadWrite.GetSingleton().SaveRoleActive((Common.ROLE_TYPE)type,true);
