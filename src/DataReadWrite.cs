@@ -779,20 +779,20 @@ public class DataReadWrite : MonoBehaviour
     }
 
     //Save failed http
-    public void SaveFailHttp(Common.HTTP_OPERATION prop, int id, int value)
+    public void SaveFailHttp(Common.HTTP_OPERATION operation, int id, int value)
     {
         // Key built from the operation name and id, e.g. "FAIL_HTTP_<name>_3"; -1 is the default
         // read back when nothing has been recorded.
-        string key = "FAIL_HTTP_" + prop + "_" + id;
+        string key = "FAIL_HTTP_" + operation + "_" + id;
         PlayerPrefs.SetInt(key, value);
     }
 
     //Get failed http
-    public int GetFailHttp(Common.HTTP_OPERATION prop, int id)
+    public int GetFailHttp(Common.HTTP_OPERATION operation, int id)
     {
-        string key = "FAIL_HTTP_" + prop + "_" + id;
+        string key = "FAIL_HTTP_" + operation + "_" + id;
         if (!PlayerPrefs.HasKey(key))
-            SaveFailHttp(prop, id, -1);
+            SaveFailHttp(operation, id, -1);
         return PlayerPrefs.GetInt(key);
     }
 
