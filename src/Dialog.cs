@@ -116,6 +116,4 @@ public class Dialog : MonoBehaviour {
 	public static string DIALOG_SUCC="Dialog_Succ";
 	public static GameObject gobjDialog;
 	public static int curDialogIndex;
-	
-	private static System.Collections.Generic.Dictionary<string, int> ec;
 }
