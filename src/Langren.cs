@@ -370,10 +370,10 @@ public class Langren : MonoBehaviour
 			return;
 		}
 		
-		if(other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX+1003) ){
+		if(other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)Common.PROP_TYPE.PROP_JINGGANGZHUO) ){
 			blood=blood-StatConstant.JinggangzhuoAttackHurt;
 			Destroy(other.gameObject);
-		}else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX+1002)) {
+		}else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)Common.PROP_TYPE.PROP_DINGSHENFU)) {
 			animator.enabled=false;
 			dingshenfuStop=true;
 			Destroy(other.gameObject);
@@ -465,7 +465,7 @@ public class Langren : MonoBehaviour
 			{
 				GameObject propPref = RunnerBehaviour.propObject.transform.FindChild("mifan").gameObject;
 				GameObject prop =(GameObject)Instantiate(propPref, transform.position,transform.rotation);
-                prop.name = RunnerBehaviour.propPrefix + 8;
+                prop.name = RunnerBehaviour.propPrefix + (int)Common.DAOJU_TYPE.DAOJU_YIWANFAN;
                 prop.transform.parent = transform;
                 prop.transform.localPosition = new Vector3(0f, 0.3f, -10);
 				prop.transform.localRotation = Quaternion.Euler(-90f, 0f, 0f);
@@ -488,7 +488,7 @@ public class Langren : MonoBehaviour
 	void DropEnhanceBloodProp(GameObject propPref)
 	{
 		GameObject prop =(GameObject)Instantiate(propPref, transform.position,transform.rotation);
-        prop.name = RunnerBehaviour.propPrefix + 7;
+        prop.name = RunnerBehaviour.propPrefix + (int)Common.DAOJU_TYPE.DAOJU_FANTUAN;
         prop.transform.parent = transform;
         prop.transform.localPosition = new Vector3(0f, 0f, -10);
 		prop.transform.localRotation = Quaternion.Euler(-90f, 0f, 0f);

@@ -745,7 +745,7 @@ public class RunnerBehaviour : MonoBehaviour {
         GameObject go = propObject.transform.FindChild("Effect_Prop_Flip_Cloud").gameObject;
         GameObject goClone = (GameObject)Instantiate(go, go.transform.position, go.transform.rotation);
         
-        goClone.name = propPrefix + 1;
+        goClone.name = propPrefix + (int)DAOJU_TYPE.DAOJU_JINDOUYUN;
         goClone.transform.parent = playerProp.transform;
         goClone.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -794,7 +794,7 @@ public class RunnerBehaviour : MonoBehaviour {
         transform.localPosition = new Vector3(transform.localPosition.x, 0, transform.localPosition.z);
         animator.SetBool("fly", false);
 
-        Destroy(playerProp.transform.FindChild(propPrefix + 1).gameObject);
+        Destroy(playerProp.transform.FindChild(propPrefix + (int)DAOJU_TYPE.DAOJU_JINDOUYUN).gameObject);
         assistAudioSource.Stop();
     }
 
@@ -1152,7 +1152,7 @@ public class RunnerBehaviour : MonoBehaviour {
                         StartCoroutine(roadObjectManager.generateOject((int)RoadObjectManger.mapPlacement [RoadObjectManger.mapPlacementCusor [0]] [0], roadGameObject));
                         currentRoadIndex = RoadObjectManger.mapPlacementCusor[0];
                     }
-                    if (propList.ContainsKey(propPrefix + 1))
+                    if (propList.ContainsKey(propPrefix + (int)DAOJU_TYPE.DAOJU_JINDOUYUN))
                     {
                         GameObject line = (GameObject)Instantiate(peachLine, peachLine.transform.position, peachLine.transform.rotation);
                         line.transform.parent = roadGameObject.transform;
@@ -1230,17 +1230,17 @@ public class RunnerBehaviour : MonoBehaviour {
             // Gold shield (2), giant form (3) or sword (6) protect from obstacles. A Stopper or
             // LowStopper uses up the gold shield and destroys the obstacle. Giant form alone
             // ignores a FallStopper.
-            if (propList.ContainsKey(propPrefix + 2) ||
-				propList.ContainsKey(propPrefix + 3) ||
-				propList.ContainsKey(propPrefix + 6))
+            if (propList.ContainsKey(propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO) ||
+				propList.ContainsKey(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN) ||
+				propList.ContainsKey(propPrefix + (int)DAOJU_TYPE.DAOJU_ZHANSHENFUTI))
             {
                 AudioManager.GetSingleton().PlaySoundOnce(COMMON_SOUND.DESTROY_OBSTACLE, audioSourceOther);
 				if (other.gameObject.tag == "Stopper" || other.gameObject.tag == "LowStopper")
 					{
-						propList.Remove(propPrefix + 2);
-						if (playerProp.transform.FindChild(propPrefix + 2) != null)
+						propList.Remove(propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO);
+						if (playerProp.transform.FindChild(propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO) != null)
 						{
-							Destroy(playerProp.transform.FindChild(propPrefix + 2).gameObject);
+							Destroy(playerProp.transform.FindChild(propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO).gameObject);
 						}
                         ArenaUIController.AddBuff(DAOJU_TYPE.DAOJU_JINZHONGZHAO, 0);
                         Destroy(other.gameObject);
@@ -1248,7 +1248,7 @@ public class RunnerBehaviour : MonoBehaviour {
 				}
 				else
 				{
-                    if (propList.ContainsKey(propPrefix + 3))
+                    if (propList.ContainsKey(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN))
 						return;
 				}
 			}
@@ -1367,14 +1367,14 @@ public class RunnerBehaviour : MonoBehaviour {
             // are still applied.
             if (playerProp.transform.FindChild(other.gameObject.name) == null)
             {
-                if (other.gameObject.name.Equals(propPrefix + 5))
+                if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_LAOJUNDANLU))
                 {
                     other.gameObject.transform.parent = playerProp.transform;
                     other.gameObject.transform.localPosition = new Vector3(0.3f, 0.8f, -0.8f);
                     other.gameObject.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                     awardScale = awardScale * 2;
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 7))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_FANTUAN))
                 {
                     // Prop_7 heals 20% and Prop_8 heals 50%, capped at full. Neither goes into
                     // propList.
@@ -1385,7 +1385,7 @@ public class RunnerBehaviour : MonoBehaviour {
                     float value = blood / fullBlood;
                     ArenaUIController.SliderHp(value);
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 8))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_YIWANFAN))
                 {
                     blood += fullBlood * 0.5f;
                     if (blood > fullBlood)
@@ -1394,31 +1394,31 @@ public class RunnerBehaviour : MonoBehaviour {
                     float value = blood / fullBlood;
                     ArenaUIController.SliderHp(value);
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 4))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_YINYANGHULU))
                 {
                     other.gameObject.transform.parent = playerProp.transform;
                     other.gameObject.transform.localPosition = new Vector3(0f, 1.6f, 0.5f);
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 2))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_JINZHONGZHAO))
                 {
                     other.gameObject.transform.parent = playerProp.transform;
                     other.gameObject.transform.localScale = Vector3.one;
                     other.gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 3))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN))
                 {
                     StopCoroutine("RemoveJuLing");
                     StartCoroutine(ScaleUp(1.5f));
                     Destroy(other.gameObject);
                 }
-                else if (other.gameObject.name.Equals(propPrefix + 6))
+                else if (other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_ZHANSHENFUTI))
                 {
                     other.gameObject.transform.parent = playerProp.transform;
                     other.gameObject.transform.localPosition = new Vector3(-0.2f, 1, -1.5f);
                     other.gameObject.transform.localRotation = Quaternion.Euler(new Vector3(-41, 60, 95));
                 }
                 other.enabled = false;
-                if (!other.gameObject.name.Equals(propPrefix + 7) && !other.gameObject.name.Equals(propPrefix + 8))
+                if (!other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_FANTUAN) && !other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_YIWANFAN))
                 {
 					if (!propList.ContainsKey(other.gameObject.name))
 					{
@@ -1437,21 +1437,21 @@ public class RunnerBehaviour : MonoBehaviour {
                 // in a number below 20.
                 ++usePropNum[int.Parse(other.gameObject.name.Substring(5))];
             }
-            if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + 1002))
+            if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_DINGSHENFU))
             {
                 if (ifBattling)
                     PropUIController.GetProp(PROP_TYPE.PROP_DINGSHENFU, 1);
                 ++propNumThisSet[1];
                 Destroy(other.gameObject);
             }
-            else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + 1001))
+            else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_BAOHUZHAO))
             {
                 if (ifBattling)
                     PropUIController.GetProp(PROP_TYPE.PROP_BAOHUZHAO, 1);
                 ++propNumThisSet[0];
                 Destroy(other.gameObject);
             }
-            else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + 1003))
+            else if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_JINGGANGZHUO))
             {
                 if (ifBattling)
                 {
@@ -1460,7 +1460,7 @@ public class RunnerBehaviour : MonoBehaviour {
                 ++propNumThisSet[2];
                 Destroy(other.gameObject);
             }
-            else if (!other.gameObject.name.Equals(propPrefix + 7) && !other.gameObject.name.Equals(propPrefix + 8) && other.gameObject.name.StartsWith(propPrefix))
+            else if (!other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_FANTUAN) && !other.gameObject.name.Equals(propPrefix + (int)DAOJU_TYPE.DAOJU_YIWANFAN) && other.gameObject.name.StartsWith(propPrefix))
             {
 				// Buff time grows by 0.4 seconds per level over 1, then truncates. Example: level
 				// 4 with a default of 8 gives (int)9.2 = 9.
@@ -1547,7 +1547,7 @@ public class RunnerBehaviour : MonoBehaviour {
             sc -= Time.deltaTime;
         }
         transform.localScale = new Vector3(scale, scale, scale);
-        propList.Remove(propPrefix + 3);
+        propList.Remove(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN);
     }
 
     IEnumerator RFade()
@@ -1782,8 +1782,8 @@ public class RunnerBehaviour : MonoBehaviour {
         shield.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         shield.transform.localPosition = new Vector3(0, 0.8f, 0);
         Destroy(shield, 5);
-        if (!propList.ContainsKey(ArenaConstant.MAGIC_PREFIX + 1001))
-            propList.Add(ArenaConstant.MAGIC_PREFIX + 1001, ArenaConstant.MAGIC_PREFIX + 1001);
+        if (!propList.ContainsKey(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_BAOHUZHAO))
+            propList.Add(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_BAOHUZHAO, ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_BAOHUZHAO);
         StopCoroutine("RemoveMagicFromList");
         StartCoroutine("RemoveMagicFromList");
     }
@@ -1792,7 +1792,7 @@ public class RunnerBehaviour : MonoBehaviour {
         GameObject prefab = propObject.transform.Find("huan").gameObject;
         GameObject magic = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
         magic.transform.parent = transform;
-        magic.name = ArenaConstant.MAGIC_PREFIX + 1003;
+        magic.name = ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_JINGGANGZHUO;
         magic.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
         GameObject enemy = GameObject.FindWithTag("Enemy");
         StartCoroutine(MagicAttack(magic, enemy, true));
@@ -1803,7 +1803,7 @@ public class RunnerBehaviour : MonoBehaviour {
         GameObject magic = Instantiate(prefab, this.gameObject.transform.position, transform.rotation) as GameObject;
         magic.transform.parent = transform;
         magic.transform.localPosition = new Vector3(transform.localPosition.x, 2, 0);
-        magic.name = ArenaConstant.MAGIC_PREFIX + 1002;
+        magic.name = ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_DINGSHENFU;
         GameObject enemy = GameObject.FindWithTag("Enemy");
         StartCoroutine(MagicAttack(magic, enemy, false));
     }
@@ -1878,7 +1878,7 @@ public class RunnerBehaviour : MonoBehaviour {
             animator.SetBool("fall", false);
             // A revive gives giant-form immunity for 2 s after a fall or 1 s after a hit, through
             // the Prop_3 entry.
-            propList.Add(propPrefix + 3, propPrefix + 3);
+            propList.Add(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN, propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN);
             StartCoroutine(FollowRoleRevive());
             StartCoroutine("RemoveJuLing", 2);
         }
@@ -1907,7 +1907,7 @@ public class RunnerBehaviour : MonoBehaviour {
 
             walkeriM1.ResetMove(true);
             walkeriM1.StartMove();
-            propList.Add(propPrefix + 3, propPrefix + 3);
+            propList.Add(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN, propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN);
             StartCoroutine("RemoveJuLing", 1);
             hitStopper = null;
         }
@@ -1916,7 +1916,7 @@ public class RunnerBehaviour : MonoBehaviour {
     IEnumerator RemoveJuLing(int liveTime)
     {
         yield return new WaitForSeconds(liveTime);
-        propList.Remove(propPrefix + 3);
+        propList.Remove(propPrefix + (int)DAOJU_TYPE.DAOJU_JULINGZHENSHEN);
     }
     IEnumerator FollowRole()
     {
@@ -1945,7 +1945,7 @@ public class RunnerBehaviour : MonoBehaviour {
     IEnumerator RemoveMagicFromList()
     {
         yield return new WaitForSeconds(5);
-        propList.Remove(ArenaConstant.MAGIC_PREFIX + 1001);
+        propList.Remove(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_BAOHUZHAO);
     }
     #endregion  结束添加
 
