@@ -161,19 +161,19 @@ public class RankUIController : MonoBehaviour
 					switch (int.Parse ("" + (string)jsonRank ["playLoad"] [i] ["highScoreRole"]))
 					{
 					// Role codes 0 to 3 follow the same order as the role list in RoleChange.
-					case 0:
+					case (int)Common.ROLE_TYPE.ROLE_HOUZI:
 						ui_uihead.spriteName = "houzi";
 						break;
 
-					case 2:
+					case (int)Common.ROLE_TYPE.ROLE_LONGNV:
 						ui_uihead.spriteName = "longnv";
 						break;
 
-					case 3:
+					case (int)Common.ROLE_TYPE.ROLE_CHANGE:
 						ui_uihead.spriteName = "change";
 						break;
 
-					case 1:
+					case (int)Common.ROLE_TYPE.ROLE_BAIGUJING:
 						ui_uihead.spriteName = "baigujing";
 						break;
 
@@ -264,16 +264,16 @@ public class RankUIController : MonoBehaviour
 					// 玩家 关卡
 					switch (int.Parse ("" + (string)jsonFriendsData ["playLoad"] [i] ["highScoreRole"]))
 					{
-					case 0:
+					case (int)Common.ROLE_TYPE.ROLE_HOUZI:
 						ui_friend_head.spriteName = "houzi";
 						break;
-					case 2:
+					case (int)Common.ROLE_TYPE.ROLE_LONGNV:
 						ui_friend_head.spriteName = "longnv";
 						break;
-					case 3:
+					case (int)Common.ROLE_TYPE.ROLE_CHANGE:
 						ui_friend_head.spriteName = "change";
 						break;
-					case 1:
+					case (int)Common.ROLE_TYPE.ROLE_BAIGUJING:
 						ui_friend_head.spriteName = "baigujing";
 						break;
 
