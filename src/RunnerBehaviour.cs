@@ -1433,9 +1433,9 @@ public class RunnerBehaviour : MonoBehaviour {
             }
             if (other.gameObject.name.StartsWith(propPrefix))
             {
-                // Substring(5) is the text after "Prop_", the usePropNum index. The name must end
+                // The text after propPrefix ("Prop_") is the usePropNum index. The name must end
                 // in a number below 20.
-                ++usePropNum[int.Parse(other.gameObject.name.Substring(5))];
+                ++usePropNum[int.Parse(other.gameObject.name.Substring(propPrefix.Length))];
             }
             if (other.gameObject.name.Equals(ArenaConstant.MAGIC_PREFIX + (int)PROP_TYPE.PROP_DINGSHENFU))
             {
@@ -1465,7 +1465,7 @@ public class RunnerBehaviour : MonoBehaviour {
 				// Buff time grows by 0.4 seconds per level over 1, then truncates. Example: level
 				// 4 with a default of 8 gives (int)9.2 = 9.
 				int effectTime = (int)(StatConstant.defaultPropEffectTime + 0.4 * (DataReadWrite.GetSingleton().GetDaoJuLevel ((DAOJU_TYPE)(int.Parse(other.gameObject.name.Substring (propPrefix.Length)))) - 1));
-                ArenaUIController.AddBuff((DAOJU_TYPE)(int.Parse(other.gameObject.name.Substring(5))), effectTime);
+                ArenaUIController.AddBuff((DAOJU_TYPE)(int.Parse(other.gameObject.name.Substring(propPrefix.Length))), effectTime);
             }
         }
         else if (other.gameObject.tag == "Attack")
